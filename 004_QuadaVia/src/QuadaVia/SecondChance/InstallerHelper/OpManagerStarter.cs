@@ -1,0 +1,27 @@
+using QuadaVia.SecondChance.Logging.Api;
+using System.Reflection;
+
+namespace QuadaVia.SecondChance.InstallerHelper
+{
+    /// <summary>
+    /// Could have been a part of QuadaVia.SecondChance.InstallerHelper.WindowsService_ServiceController .
+    /// But this is specific to OpManager and not needed for Second Chance core.
+    /// </summary>
+    public class OpManagerStarter
+    {
+        private static readonly ILogger Logger = LoggerFactory.GetLogger (MethodBase.GetCurrentMethod ().DeclaringType);
+
+        public void Start ()
+        {
+            // Start and Stop always refer to the service named "quadavia.secondchance.opmanager".
+            new WindowsService_ServiceController ("quadavia.secondchance.opmanager").Start ();
+            Logger.Debug ("<<");
+        }
+
+        public void Stop ()
+        {
+            new WindowsService_ServiceController ("quadavia.secondchance.opmanager").Stop ();
+            Logger.Debug ("<<");
+        }
+    }
+}

@@ -1,0 +1,266 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using QuadaVia.SecondChance.BrandingNS;
+using QuadaVia.SecondChance.Logging.Api;
+using QuadaVia.SecondChance.MainDialogAndWebappClient;
+
+namespace QuadaVia.SecondChance.InstallerHelper
+{
+    class ProductInstallOP
+    {
+        private static readonly ILogger Logger = LoggerFactory.GetLogger (MethodBase.GetCurrentMethod ().DeclaringType);
+
+        /// <returns>
+        /// True = successfully installed
+        /// False = not successfully installed
+        /// </returns>
+        public bool ActionForCommandLineInstall ()
+        {
+            var success = false;
+
+            Logger.Debug (">>");
+
+            /* It is suspected that Windows likes to eat the scheduled task
+             * between the installer shuts down and the restart.
+             * Therefore this is the workaround to remove this suspected scheduled task.
+             * The behavior is reliable. When the installer task exists then it is triggered
+             * at next start, regardless if the installation was successful or not.
+             * Therefore we do not need error handling there.
+             */
+            new Workaround_RunInstallerAtWindowsStart ().DeleteScheduledTaskIfNeeded();
+
+            // This runs before any proxy or license file is written into the data directory.
+            DataDirAndEveryoneFullAccess.DataDir_AddEveryoneFullControl();
+
+            var commandLineOfProgram = new CommandLineOfProgram (Environment.CommandLine);
+
+            var proxyServerFromCommandLine = commandLineOfProgram.GetProxyServer ();
+            // The backup proxy is used only when the command line gives none and this is a product
+            // upgrade. On a fresh install a leftover backup proxy is ignored.
+            var proxyServerFromBackupDataDir = new DataDirAndState ().GetProxyServerFromDataBakDir ();
+
+            Logger.Debug ($"Proxy server from command line '{proxyServerFromCommandLine}'. Proxy server from <DataDir>.bak '{proxyServerFromBackupDataDir}'.");
+
+            string ProxyServer = null;
+
+            if (! string.IsNullOrEmpty (proxyServerFromCommandLine))
+            {
+                ProxyServer = proxyServerFromCommandLine;
+            }
+            else if (string.IsNullOrEmpty(proxyServerFromCommandLine) && commandLineOfProgram.Is_ProductUpgrade() && ! string.IsNullOrEmpty(proxyServerFromBackupDataDir))
+            {
+                /* The situation may exist that InstallerHelper.exe is not started
+                 * with the command line that includes the proxy server e.g.
+                 * because a product upgrade is done and the end user only
+                 * starts the EXE file and does not provide a proxy option.
+                 * This is the reason why we save the proxy server into
+                 * the X.bak directory in this case.
+                 * This is the reason why can use the saved proxy server.
+                 * Yes - this is a bit unsatisfactory because it a special case.
+                 * Such special cases make the software more complex.
+                 */
+
+                ProxyServer = proxyServerFromBackupDataDir;
+            }
+
+            if (! string.IsNullOrEmpty(ProxyServer))
+            {
+                // Passing null as the storage file name writes to the store's own default location
+                // and not to the backup directory.
+                new ProxyServerStore (filenameStorage: null).Write (ProxyServer);
+            }
+
+            var LicenseKeyFromCommandLine = commandLineOfProgram.GetLicenseKey ();
+            var LicenseKeyFromBackupDataDir = new DataDirAndState().GetLicenseKeyFromDataBakDir ();
+
+            Logger.Debug ($"License key from command line given '{!string.IsNullOrEmpty (LicenseKeyFromCommandLine)}'. License key from <DataDir>.bak given '{!string.IsNullOrEmpty (LicenseKeyFromBackupDataDir)}'.");
+
+            string LicenseKeyToUse = null;
+
+            // A key on the command line always wins over the backed-up one. Otherwise the
+            // backed-up key is offered as the default in the input box.
+            if (!string.IsNullOrEmpty (LicenseKeyFromCommandLine))
+            {
+                LicenseKeyToUse = LicenseKeyFromCommandLine;
+            }
+            else
+            {
+                LicenseKeyToUse = LicenseKeyFromBackupDataDir;
+                if (! commandLineOfProgram.IsSilent ())
+                {
+                    // InputBox returns an empty string when cancelled, and an empty key skips
+                    // validation and leads to the error message below.
+                    LicenseKeyToUse = Microsoft.VisualBasic.Interaction.InputBox ("Please enter your license key:", "QuadaVia Second Chance", LicenseKeyToUse);
+                    Logger.Debug ("User has given a license key.");
+                }
+            }
+
+            var LicenseKeyValidated = false;
+            var LicenseKeyValidated_1 = false;
+
+            if (!string.IsNullOrEmpty (LicenseKeyToUse))
+            {
+                new OperationalInitializer ().InitializeOperational_ValidateLicenseKey (LicenseKeyToUse, out LicenseKeyValidated_1);
+
+                LicenseKeyValidated = LicenseKeyValidated_1;
+
+                if (!LicenseKeyValidated && ! commandLineOfProgram.IsSilent())
+                {
+                    // The user gets at most three attempts in total: the first validation plus 2
+                    // retries. The retry boxes start empty.
+                    var noRetriesExceptFirstTime = 2;
+                    for (var retryCounter = 0; retryCounter < noRetriesExceptFirstTime; retryCounter++)
+                    {
+                        LicenseKeyToUse = Microsoft.VisualBasic.Interaction.InputBox ($"Could not validate the license key '{LicenseKeyToUse}'. Please enter your license key:", "QuadaVia Second Chance");
+                        Logger.Debug ("User has given a license key.");
+
+                        if (!string.IsNullOrEmpty (LicenseKeyToUse))
+                        {
+                            new OperationalInitializer ().InitializeOperational_ValidateLicenseKey (LicenseKeyToUse, out bool LicenseKeyValidated_2);
+
+                            LicenseKeyValidated = LicenseKeyValidated_2;
+
+                            if (LicenseKeyValidated)
+                            {
+                                break;
+                            }
+                        }
+                    }
+                }
+            }
+
+            {
+                var icenseKeyValidated = LicenseKeyValidated;
+
+                if (! icenseKeyValidated)
+                {
+                    /* This error message is also given when the license key is correct
+                     * but the server has temporarily a problem.
+                     */
+                    string ErrorMessage = $"Error! Could not validate the license key '{LicenseKeyToUse}'." + Environment.NewLine + Environment.NewLine
+                        + "Possible reasons: The license key is not correct or could not connect to the QuadaVia server."
+                        + Environment.NewLine + Environment.NewLine
+                        + "Possible solution: Make sure you are connected to the internet. Run the installer again and provide a correct license key.";
+
+                    if (! commandLineOfProgram.IsSilent())
+                    {
+                        MessageBox.Show (ErrorMessage, "QuadaVia Second Chance", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
+                    else
+                    {
+                        new Shared.ConsoleQuoteMessageBoxQuote ().Show_DoNotWait(ErrorMessage);
+                    }
+
+                    Logger.Error ("Showed message box: could not validate the license key.");
+                }
+
+                if (icenseKeyValidated)
+                {
+                    // The backup is deleted only after a successful validation, so a failed
+                    // attempt keeps the saved key and proxy for the next run.
+                    new DataDirAndState ().DeleteDataBakDir ();
+                }
+            }
+
+            var KernelModuleFailed = false;
+
+            if (LicenseKeyValidated)
+            {
+                // From here on LicenseKeyValidated is reused as the "everything so far succeeded"
+                // flag. Each later step runs only if all earlier ones passed.
+                LicenseKeyValidated = new WindowsKernelDriverInstaller().Install();
+
+                if (! LicenseKeyValidated)
+                {
+                    Logger.Error ("Could not install the Windows kernel module.");
+
+                    KernelModuleFailed = true;
+                }
+            }
+
+            if (LicenseKeyValidated)
+            {
+                LicenseKeyValidated = new WindowsKernelDriverInstaller().Start();
+
+                if (! LicenseKeyValidated)
+                {
+                    Logger.Error ("Could not start the Windows kernel module.");
+
+                    KernelModuleFailed = true;
+                }
+            }
+
+            // A driver that failed to install or start is uninstalled again, so no half-installed
+            // driver stays behind. Failures of this rollback are only logged.
+            if (KernelModuleFailed)
+            {
+                try
+                {
+                    new WindowsKernelDriverInstaller().Uninstall();
+                }
+                catch (Exception exception)
+                {
+                    Logger.Error ("[AcknowledgedException]. Installation has failed.", exception);
+                }
+
+                /* Realistically this error message will only happen during manual testing.
+                 * Because a setup action does not exist on other systems.
+                 */
+                string ErrorMessage = "Error! Could not install the kernel driver." + Environment.NewLine + Environment.NewLine
+                    + "Possible solution: Please restart your system. Then run the installer again.";
+
+                if (! commandLineOfProgram.IsSilent())
+                {
+                    MessageBox.Show (ErrorMessage, "QuadaVia Second Chance", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                else
+                {
+                    new Shared.ConsoleQuoteMessageBoxQuote ().Show_DoNotWait(ErrorMessage);
+                }
+
+                Logger.Error ($"Showed message box '{ErrorMessage}'.");
+            }
+
+            // The result is decided right after the driver steps. Failures of the add-on, the
+            // service or the OpManager start below are only logged and do not change the return
+            // value.
+            if (LicenseKeyValidated)
+            {
+                /* Do this if the kernel module has been successfully installed.
+                 * Otherwise we have to roll back the state
+                 * which we do not want to implement.
+                 */
+                success = true;
+            }
+
+            if (LicenseKeyValidated)
+            {
+                LicenseKeyValidated = new IEAddOnInstaller().Install();
+
+                if (! LicenseKeyValidated)
+                {
+                    Logger.Error ("Could not install the Internet Explorer add-on.");
+                }
+            }
+
+            if (LicenseKeyValidated)
+            {
+                LicenseKeyValidated = new WindowsService_ServiceController().Start();
+
+                if (! LicenseKeyValidated)
+                {
+                    Logger.Error ("Could not start the Windows service.");
+                }
+            }
+
+            if (LicenseKeyValidated)
+            {
+                new OpManagerStarter().Start();
+            }
+
+            Logger.Debug ($"<< '{success}'");
+            return success;
+        }
+    }
+}

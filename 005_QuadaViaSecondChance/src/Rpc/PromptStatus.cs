@@ -1,0 +1,19 @@
+#pragma warning disable 1591, 0612, 3021
+#region Designer generated code
+
+using pb = global::Google.Protobuf;
+using pbc = global::Google.Protobuf.Collections;
+using pbr = global::Google.Protobuf.Reflection;
+using scg = global::System.Collections.Generic;
+namespace QuadaVia.SecondChance.Rpc {
+  #region Enums
+  public enum PromptStatus {
+    [pbr::OriginalName("ALWAYS")] Always = 0,
+    [pbr::OriginalName("NEVER")] Never = 1,
+  }
+
+  #endregion
+
+}
+
+#endregion Designer generated code

@@ -1,0 +1,19 @@
+namespace QuadaVia.SecondChance.UserDialog
+{
+  internal class CommandLineOfProgram
+  {
+    private readonly string commandLine;
+
+    public CommandLineOfProgram(string commandLine)
+    {
+      this.commandLine = commandLine;
+    }
+
+    public string GetInternetExplorer_Url()
+    {
+      return new Shared.ExtractorFromString().GetStringAfter(
+        aString: commandLine,
+        str: "--IE ").Trim('\"');
+    }
+  }
+}

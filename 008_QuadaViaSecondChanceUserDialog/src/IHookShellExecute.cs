@@ -1,0 +1,12 @@
+namespace QuadaVia.SecondChance.UserDialog
+{
+  public interface IHookShellExecute
+  {
+    void Execute();
+
+    string Url
+    {
+      get;
+    }
+  }
+}
