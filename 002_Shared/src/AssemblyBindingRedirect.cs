@@ -15,7 +15,7 @@ namespace Shared
         {
             if (args.Name == "System.Memory, Version=4.0.1.0, Culture=neutral, PublicKeyToken=cc7b13ffcd2ddd51")
             {
-                return Assembly.LoadFrom(Path.Combine(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.ProductBinDir_ProgramFilesX86), "System.Memory.dll"));
+                return Assembly.LoadFrom(Path.Combine(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.INSTALLDIR), "System.Memory.dll"));
             }
 
             return null;

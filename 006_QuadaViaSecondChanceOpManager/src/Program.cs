@@ -46,7 +46,7 @@ namespace QuadaVia.SecondChance.OpManager
         static ILogger InitializeAndGetLogger()
         {
             LogBackendStore logBackendStore = new LogBackendStore();
-            logBackendStore.SetDirectory(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.LoggingDirectory));
+            logBackendStore.SetDirectory(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.DATADIR_Logs));
             return LoggerFactory.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         }
 

@@ -16,7 +16,7 @@ namespace QuadaVia.SecondChance.OpManager
         {
             string commandLine_PathOfExeFile = Path.Combine
                 (
-                    new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.DirectoryWithFilesForCurrentlyRunningVersion),
+                    new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.INSTALLDIR),
                     UpdaterExe
                 );
             // The quotes keep a path that contains spaces as one token for cmd.exe, and cmd /c

@@ -54,7 +54,7 @@ namespace QuadaVia.SecondChance.UserDialog
 
     private static ILogger InitializeAndGetLogger()
     {
-      var logDir = new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.Log);
+      var logDir = new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.DATADIR_Logs);
       var logBackendStore = new LogBackendStore();
       logBackendStore.SetDirectory(logDir);
       return LoggerFactory.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);

@@ -18,7 +18,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient {
 
 			if(string.IsNullOrEmpty(InstallDir_ForTests)) { 
 				var pp = new ProductPaths();
-				dataDir = pp.GetDirectoryPath(ProductPathSymbolicName.WebappClient);
+				dataDir = pp.GetDirectoryPath(ProductPathSymbolicName.DATADIR);
 				if(!System.IO.Directory.Exists(dataDir)) {
 					System.IO.Directory.CreateDirectory(dataDir);
 					// Now we are dealing with the possiblity of the Common Application Data dir path

@@ -2,7 +2,7 @@ using Shared;
 using System;
 using System.IO;
 
-namespace Common.TextFile
+namespace QuadaVia.SecondChance.Common.TextFile
 {
     public class IniFile
     {

@@ -75,7 +75,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
                 // files are no longer in use.
                 new ProductUninstallOP ().StopServiceStopProcessesUninstallDriver ();
                 new DebugLogsOutsideDataDirDeleter ().TryDeleteDebugLogsOutsideDataDir ();
-                new Shared.BestEffortFileManagement ().TryDeleteDirectoryRecursive (new ProductPaths ().GetDirectoryPath (ProductPathSymbolicName.DataDir));
+                new Shared.BestEffortFileManagement ().TryDeleteDirectoryRecursive (new ProductPaths ().GetDirectoryPath (ProductPathSymbolicName.DATADIR));
 
                 watchdog.Stop ();
             }

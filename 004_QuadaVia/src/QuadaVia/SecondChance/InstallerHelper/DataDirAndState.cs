@@ -18,7 +18,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
              * You can not delete it with the Explorer.
              * Initiative: I rely on the fact that the DataDir directory path ends with no."
              */
-            var BackupDataDirDirectoryName = (ProductPaths.GetDirectoryPath (ProductPathSymbolicName.DataDir)).TrimEnd (Path.DirectorySeparatorChar) + ".bak";
+            var BackupDataDirDirectoryName = (ProductPaths.GetDirectoryPath (ProductPathSymbolicName.DATADIR)).TrimEnd (Path.DirectorySeparatorChar) + ".bak";
 
             return BackupDataDirDirectoryName;
         }

@@ -42,7 +42,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
             Logger.Debug ($">> '{fileName}'");
 
             string PathRegsvr32 = Path.Combine (Environment.SystemDirectory, "regsvr32.exe");
-            string fileNameDLL = Path.Combine (new ProductPaths().GetDirectoryPath (ProductPathSymbolicName.Binaries), fileName);
+            string fileNameDLL = Path.Combine (new ProductPaths().GetDirectoryPath (ProductPathSymbolicName.INSTALLDIR), fileName);
 
             // The outer quotes around the whole command are needed because cmd /c removes one pair
             // of outer quotes. Without them the quoted paths with blanks would break. The /s
@@ -82,7 +82,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
             Logger.Debug ($">> '{fileName}'");
 
             string PathRegsvr32 = Path.Combine (Environment.SystemDirectory, "regsvr32.exe");
-            string fileNameDLL = Path.Combine (new ProductPaths().GetDirectoryPath (ProductPathSymbolicName.Binaries), fileName);
+            string fileNameDLL = Path.Combine (new ProductPaths().GetDirectoryPath (ProductPathSymbolicName.INSTALLDIR), fileName);
 
             var commandLine = "cmd.exe /c \"\"" + PathRegsvr32 + "\" /u /s \"" + fileNameDLL + "\"\"";
 

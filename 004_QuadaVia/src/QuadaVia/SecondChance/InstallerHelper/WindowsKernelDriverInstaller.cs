@@ -83,7 +83,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
             // The driver binary is picked by OS bitness, not process bitness, so a 32-bit setup on
             // 64-bit Windows still copies the 64-bit driver.
             string containerDir1 = @"sys\vista\win" + (Environment.Is64BitOperatingSystem ? "64" : "32");
-            string kernelModuleSourceFilePath = Path.Combine(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.ApplicationDirectory), containerDir1, "kb4scdrv.sys");
+            string kernelModuleSourceFilePath = Path.Combine(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.INSTALLDIR), containerDir1, "kb4scdrv.sys");
             string kernelModuleDestFilePath = Path.Combine(Environment.SystemDirectory, "drivers", "kb4scdrv.sys");
 
             // A loaded driver file usually cannot be overwritten; the copier then moves it aside
@@ -122,9 +122,9 @@ namespace QuadaVia.SecondChance.InstallerHelper
                         windowsKernelModuleDriver.SetValue("Enable", 1);
                         windowsKernelModuleDriver.SetValue("LogLevel", 3);
 
-                        string installationDir = DirectoryPathEndSeparator.TrimEnd(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.InstallationDirectory));
+                        string installationDir = DirectoryPathEndSeparator.TrimEnd(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.INSTALLDIR));
                         string logMergerToString = DirectoryPathEndSeparator.TrimEnd(new ExoticDirectories().GetDataDir_Parent_LogsDir());
-                        string applicationDirectory = DirectoryPathEndSeparator.TrimEnd(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.ApplicationDirectory));
+                        string applicationDirectory = DirectoryPathEndSeparator.TrimEnd(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.INSTALLDIR));
 
                         string windowsKernelModule_LogDirectory = new WindowsKernelModule_LogDirectory().Get();
                         Logger.Debug("windowsKernelModule_LogDirectory '" + windowsKernelModule_LogDirectory + "'.");
