@@ -15,7 +15,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient {
 						 n.NetworkInterfaceType != NetworkInterfaceType.Tunnel &&
 						 n.NetworkInterfaceType != NetworkInterfaceType.Loopback) {
 
-						IPInterfaceStatistics stats = n.GetIPStatistics();
+						IPv4InterfaceStatistics stats = n.GetIPv4Statistics(); // IPv4 counters: Mono implements only these on Linux.
 
 						// Adding IPGlobaldProperties is also possible, but
 						// statistic checking is a deeper test than talking

@@ -140,7 +140,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
             UnwrapShorteners = true;
             SettingsEtag = string.Empty;
             // Stored through ShowPromptOptionEnum when serialized.
-            ShowPromptOption = (int)ShowPromptOptionsEnum.DontShowPromptOptionsToEndUsers;
+            ShowPromptOption = (int)ShowPromptOptionsEnum.NONE;
         }
 
         [XmlElement("Channel", DataType = "string")]

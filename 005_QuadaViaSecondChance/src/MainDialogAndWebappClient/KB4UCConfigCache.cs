@@ -6,7 +6,6 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 	using System.Security;
 	using System.Xml.Serialization;
 	using QuadaVia.SecondChance.Common;
-	using QuadaVia.SecondChance.Extensions;
 	using QuadaVia.SecondChance.Logging;
 	using Logging.Api;
 
