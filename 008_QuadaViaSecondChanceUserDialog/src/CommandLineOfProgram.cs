@@ -12,8 +12,8 @@ namespace QuadaVia.SecondChance.UserDialog
     public string GetInternetExplorer_Url()
     {
       return new Shared.ExtractorFromString().GetStringAfter(
-        aString: commandLine,
-        str: "--IE ").Trim('\"');
+        text: commandLine,
+        separator: "--IE ").Trim('\"');
     }
   }
 }

@@ -10,7 +10,7 @@ namespace QuadaVia.SecondChance.UserDialog
   {
     private static readonly ILogger Logger = LoggerFactory.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
-    [DllImport("Shell32.dll")]
+    [DllImport("Shell32.dll", CharSet = CharSet.Unicode)]
     private static extern int ShellExecuteW(IntPtr window, string operation, string fileName,
             string parameters, string direcotry, int showCmd);
 
