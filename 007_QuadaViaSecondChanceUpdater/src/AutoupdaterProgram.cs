@@ -6,7 +6,7 @@ using QuadaVia.SecondChance.Common.TextFile;
 using QuadaVia.SecondChance.Logging;
 using QuadaVia.SecondChance.Logging.Api;
 using QuadaVia.SecondChance.MainDialogAndWebappClient;
-using QuadaVia.SecondChance.Shared;
+using Shared;
 
 namespace QuadaVia.SecondChance.Updater
 {

@@ -3,7 +3,7 @@ using System.IO;
 using System.Reflection;
 using QuadaVia.SecondChance.Logging;
 using QuadaVia.SecondChance.Logging.Api;
-using QuadaVia.SecondChance.Shared;
+using Shared;
 
 namespace QuadaVia.SecondChance.Updater
 {
