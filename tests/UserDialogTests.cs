@@ -27,8 +27,6 @@ namespace QuadaVia.SecondChance.Tests
                 AppMainLoopForm appMainLoopForm = null;
                 var uiThread = new Thread(() =>
                 {
-                    // What WinForms installs by itself on Windows, and Mono not on a second thread.
-                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                     appMainLoopForm = new AppMainLoopForm();
                     Application.Run(appMainLoopForm);
                 });
@@ -37,24 +35,27 @@ namespace QuadaVia.SecondChance.Tests
                 // MainDialogWrapper is static and other tests of this process initialized it
                 // without a UI context, so the link is injected once the form's queued
                 // initialization has run on the UI thread.
-                while (appMainLoopForm == null || !appMainLoopForm.IsHandleCreated)
+                while (appMainLoopForm == null || !appMainLoopForm.Created)
                 {
                     Thread.Sleep(50);
                 }
                 appMainLoopForm.Invoke(new Action(() => { }));
                 new InjecterOfOneEvent(appMainLoopForm, "http://unknown.example/page").InjectOneEvent();
 
-                MainDialog dialog = null;
-                for (int i = 0; i < 600 && dialog == null; i++)
+                string shownUrl = null;
+                for (int i = 0; i < 120 && !uiThread.Join(500); i++)
                 {
-                    Thread.Sleep(100);
-                    dialog = (MainDialog)appMainLoopForm.Invoke(new Func<MainDialog>(() =>
-                        Application.OpenForms.OfType<MainDialog>().FirstOrDefault(form => form.Visible)));
+                    appMainLoopForm.BeginInvoke(new Action(() =>
+                    {
+                        foreach (var dialog in Application.OpenForms.OfType<MainDialog>().Where(form => form.Visible).ToList())
+                        {
+                            shownUrl = dialog.GenericPromptData.OriginalURL;
+                            dialog.btnTBT.PerformClick();
+                        }
+                    }));
                 }
-                Assert.Equal("http://unknown.example/page", dialog.GenericPromptData.OriginalURL);
-                dialog.BeginInvoke(new Action(dialog.btnTBT.PerformClick));
 
-                Assert.True(uiThread.Join(TimeSpan.FromSeconds(60)));
+                Assert.Equal("http://unknown.example/page", shownUrl);
                 bool isAllowedToNavigate = appMainLoopForm.IsAllowedToNavigate;
                 Assert.False(isAllowedToNavigate);
                 Assert.Contains("\"actionTaken\": \"ABORTED\"", server.LastAction());

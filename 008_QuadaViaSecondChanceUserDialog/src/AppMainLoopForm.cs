@@ -13,24 +13,16 @@ namespace QuadaVia.SecondChance.UserDialog
   {
     public bool IsAllowedToNavigate { get; private set; }
 
+    /// <summary>
+    /// Never seen: minimized, transparent and out of the taskbar. Load runs on the UI thread inside
+    /// the message loop, where MainDialogWrapper captures the thread's synchronization context.
+    /// </summary>
     public AppMainLoopForm()
     {
       ShowInTaskbar = false;
-    }
-
-    /// <summary>
-    /// The form is never shown. Application.Run still creates its handle, and the queued call runs
-    /// inside the message loop, where MainDialogWrapper captures the UI thread's synchronization
-    /// context.
-    /// </summary>
-    protected override void SetVisibleCore(bool value)
-    {
-      if (!IsHandleCreated)
-      {
-        CreateHandle();
-        BeginInvoke(new Action(MainDialogWrapper.Initialize));
-      }
-      base.SetVisibleCore(false);
+      WindowState = FormWindowState.Minimized;
+      Opacity = 0;
+      Load += (sender, e) => MainDialogWrapper.Initialize();
     }
 
     /// <summary>

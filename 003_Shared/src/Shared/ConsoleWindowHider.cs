@@ -1,5 +1,5 @@
 using System.Runtime.InteropServices;
-using QuadaVia.SecondChance.Pinvoke.Kernel32Dll;
+using static QuadaVia.SecondChance.Pinvoke.Kernel32Dll;
 
 namespace Shared
 {
