@@ -274,7 +274,7 @@ namespace QuadaVia.SecondChance.BrandingNS
 
 namespace Shared
 {
-    class DirectoryOfThisModule
+    public class DirectoryOfThisModule
     {
         public string GetDirectoryOfThisModule()
         {

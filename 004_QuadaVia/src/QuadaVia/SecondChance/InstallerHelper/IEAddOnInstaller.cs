@@ -1,6 +1,6 @@
 using QuadaVia.SecondChance.BrandingNS;
 using QuadaVia.SecondChance.Logging.Api;
-using QuadaVia.SecondChance.Shared;
+using Shared;
 using System;
 using System.IO;
 using System.Reflection;

@@ -68,7 +68,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
             {
                 // Passing null as the storage file name writes to the store's own default location
                 // and not to the backup directory.
-                new ProxyServerStore (filenameStorage: null).Write (ProxyServer);
+                new ProxyServerStore (filePath: null).Write (ProxyServer);
             }
 
             var LicenseKeyFromCommandLine = commandLineOfProgram.GetLicenseKey ();

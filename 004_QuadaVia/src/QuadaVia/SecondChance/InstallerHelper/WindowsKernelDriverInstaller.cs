@@ -63,8 +63,8 @@ namespace QuadaVia.SecondChance.InstallerHelper
 
             // The start type is set to demand before deletion, so a deletion only marked pending
             // while the driver is loaded does not reload it at boot.
-            new Shared.WindowsService_OfTypeKernelModule_Install().TryWindowsService_SetStartType(BrandingNS.Strings.Strings_C.WindowsService_KernelModuleDriver_ServiceName, "demand");
-            new Shared.WindowsService_OfTypeKernelModule_Install().DeleteWindowsService(BrandingNS.Strings.Strings_C.WindowsService_KernelModuleDriver_ServiceName);
+            new Shared.WindowsService_OfTypeKernelModule_Install().TryWindowsService_SetStartType(BrandingNS.Branding.WindowsKernelModule_ServiceName, "demand");
+            new Shared.WindowsService_OfTypeKernelModule_Install().DeleteWindowsService(BrandingNS.Branding.WindowsKernelModule_ServiceName);
 
             DeleteKernelModuleFromSystem32DriversDir();
 
@@ -83,8 +83,8 @@ namespace QuadaVia.SecondChance.InstallerHelper
             // The driver binary is picked by OS bitness, not process bitness, so a 32-bit setup on
             // 64-bit Windows still copies the 64-bit driver.
             string containerDir1 = @"sys\vista\win" + (Environment.Is64BitOperatingSystem ? "64" : "32");
-            string kernelModuleSourceFilePath = Path.Combine(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.INSTALLDIR), containerDir1, "kb4scdrv.sys");
-            string kernelModuleDestFilePath = Path.Combine(Environment.SystemDirectory, "drivers", "kb4scdrv.sys");
+            string kernelModuleSourceFilePath = Path.Combine(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.INSTALLDIR), containerDir1, Branding.WindowsKernelModule_ExecutableName);
+            string kernelModuleDestFilePath = Path.Combine(Environment.SystemDirectory, "drivers", Branding.WindowsKernelModule_ExecutableName);
 
             // A loaded driver file usually cannot be overwritten; the copier then moves it aside
             // to a "_" file and copies again.
@@ -97,7 +97,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
         private bool DeleteKernelModuleFromSystem32DriversDir()
         {
             bool returnValue = false;
-            string kernelModuleDestFilePath = Path.Combine(Environment.SystemDirectory, "drivers", "kb4scdrv.sys");
+            string kernelModuleDestFilePath = Path.Combine(Environment.SystemDirectory, "drivers", Branding.WindowsKernelModule_ExecutableName);
 
             returnValue = new WithRenameFileDeleter().DeleteFileWithRename(kernelModuleDestFilePath);
             Logger.Debug(string.Format("<< result '{0}'", returnValue));
@@ -111,7 +111,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
 
             try
             {
-                string registryValueOwner = @"SYSTEM\CurrentControlSet\Services\" + Strings.Strings_C.WindowsService_KernelModuleDriver_ServiceName;
+                string registryValueOwner = @"SYSTEM\CurrentControlSet\Services\" + Branding.WindowsKernelModule_ServiceName;
                 // Returns false without writing if the service key does not exist, so this must
                 // run after the service is created.
                 using (RegistryKey windowsKernelModuleDriver = Registry.LocalMachine.OpenSubKey(registryValueOwner/* path */, true/* writeable */))
@@ -159,35 +159,35 @@ namespace QuadaVia.SecondChance.InstallerHelper
 
         private bool CreateServiceForKernelModule()
         {
-            bool returnValue = new Shared.WindowsService_OfTypeKernelModule_Install().CreateWindowsService(BrandingNS.Strings.Strings_C.WindowsService_KernelModuleDriver_ServiceName, BrandingNS.Strings.Strings_C.WindowsService_KernelModuleDriver_ExecutableFileName);
+            bool returnValue = new Shared.WindowsService_OfTypeKernelModule_Install().CreateWindowsService(BrandingNS.Branding.WindowsKernelModule_ServiceName, BrandingNS.Branding.WindowsKernelModule_ExecutableName);
             return returnValue;
         }
 
         public bool IsInstalled()
         {
-            return new WindowsService_ServiceController(BrandingNS.Strings.Strings_C.WindowsService_KernelModuleDriver_ServiceName).Exists();
+            return new WindowsService_ServiceController(BrandingNS.Branding.WindowsKernelModule_ServiceName).Exists();
         }
 
         public bool Start()
         {
-            return new WindowsService_ServiceController(BrandingNS.Strings.Strings_C.WindowsService_KernelModuleDriver_ServiceName).Start();
+            return new WindowsService_ServiceController(BrandingNS.Branding.WindowsKernelModule_ServiceName).Start();
         }
 
         public bool Stop()
         {
-            return new WindowsService_ServiceController(BrandingNS.Strings.Strings_C.WindowsService_KernelModuleDriver_ServiceName).Stop();
+            return new WindowsService_ServiceController(BrandingNS.Branding.WindowsKernelModule_ServiceName).Stop();
         }
 
         public void EnableVerboseLog()
         {
             // Circumvent the registry expansion problem.
-            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + BrandingNS.Strings.Strings_C.WindowsService_KernelModuleDriver_ServiceName + @"\" + @"LogLevel=dword:4");
+            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + BrandingNS.Branding.WindowsKernelModule_ServiceName + @"\" + @"LogLevel=dword:4");
         }
 
         public void DisableVerboseLog()
         {
             // Circumvent the registry expansion problem.
-            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + BrandingNS.Strings.Strings_C.WindowsService_KernelModuleDriver_ServiceName + @"\" + @"LogLevel=dword:3");
+            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + BrandingNS.Branding.WindowsKernelModule_ServiceName + @"\" + @"LogLevel=dword:3");
         }
 
         public void EnableVerboseLog_ForMonitorModule()
@@ -196,13 +196,13 @@ namespace QuadaVia.SecondChance.InstallerHelper
             string logMergerToString = DirectoryPathEndSeparator.TrimEnd(exoticDirectories.GetDataDir_Parent_LogsDir());
 
             // Circumvent the registry expansion problem.
-            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + BrandingNS.Strings.Strings_C.WindowsService_KernelModuleDriver_ServiceName + @"\" + @"LogPathMonitor=" + "\"" + logMergerToString + "\"");
+            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + BrandingNS.Branding.WindowsKernelModule_ServiceName + @"\" + @"LogPathMonitor=" + "\"" + logMergerToString + "\"");
         }
 
         public void DisableVerboseLog_ForMonitorModule()
         {
             // Circumvent the registry expansion problem.
-            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + BrandingNS.Strings.Strings_C.WindowsService_KernelModuleDriver_ServiceName + @"\" + @"LogPathMonitor=" + "\"" + "\"");
+            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + BrandingNS.Branding.WindowsKernelModule_ServiceName + @"\" + @"LogPathMonitor=" + "\"" + "\"");
         }
     }
 

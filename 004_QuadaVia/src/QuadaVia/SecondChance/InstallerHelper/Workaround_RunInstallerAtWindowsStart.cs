@@ -196,7 +196,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
         {
             // Spaces are removed so the name can be passed to schtasks as a single "\Name" path
             // without extra quoting problems.
-            return (BrandingNS.Strings.Strings_C.Product_Brand_Name + "Installer").Replace(" ", string.Empty);
+            return (BrandingNS.Branding.ProductName_Normal + "Installer").Replace(" ", string.Empty);
         }
 
         public void Write(string commandLine_ExecutablePath, string commandLine_Arguments)
