@@ -44,8 +44,10 @@ namespace QuadaVia.SecondChance.Tests
                 // points at the stand-in too. The key keeps its quotes, as the MSI passes them.
                 DataDirAndEveryoneFullAccess.InstallDir_ForTests = null;
                 KB4UCConfigCache.Instance.Initialize();
-                KB4UCConfigCache.Instance.Config.ApiBaseURL = "127.0.0.1";
-                KB4UCConfigCache.Instance.Config.ApiPort = server.Port.ToString();
+                var config = KB4UCConfigCache.Instance.Config;
+                string apiBaseUrl = config.ApiBaseURL, apiPort = config.ApiPort;
+                config.ApiBaseURL = "127.0.0.1";
+                config.ApiPort = server.Port.ToString();
                 KB4UCConfigCache.Instance.Save();
                 Directory.CreateDirectory(BackupDirectory);
                 File.WriteAllText(Path.Combine(BackupDirectory, "license.txt"), "OLD-KEY");
@@ -58,6 +60,9 @@ namespace QuadaVia.SecondChance.Tests
                 });
                 string errorOutput = process.StandardError.ReadToEnd();
                 process.WaitForExit();
+                config.ApiBaseURL = apiBaseUrl;
+                config.ApiPort = apiPort;
+                KB4UCConfigCache.Instance.Save();
 
                 Assert.Equal(1, process.ExitCode);
                 Assert.Contains("Could not validate the license key 'REFUSED'", errorOutput);
