@@ -7,7 +7,7 @@ namespace QuadaVia.SecondChance.Tests
     public class UpdaterTests
     {
         [Fact]
-        public void UpdaterDownloadsOnlyAKitNewerThanTheInstalledVersion()
+        public void UpdaterDownloadsOnlyAKitNewerThanTheInstalledVersionAndADryRunStartsNone()
         {
             using (var server = new ApiServerStandIn())
             {
@@ -28,6 +28,11 @@ namespace QuadaVia.SecondChance.Tests
                 new AutoupdaterProgram(dryRun: false).CheckAndDownload(out bool newerWasDownloaded);
 
                 Assert.True(newerWasDownloaded);
+                Assert.Equal("kit 3.1.0", File.ReadAllText(downloadedKit));
+
+                // A dry run downloads the kit too; starting it would end this process (Environment.Exit).
+                File.Delete(downloadedKit);
+                Assert.Equal(0, new AutoupdaterProgram(dryRun: true).Main());
                 Assert.Equal("kit 3.1.0", File.ReadAllText(downloadedKit));
             }
         }

@@ -28,7 +28,7 @@ namespace QuadaVia.SecondChance.Updater
             KB4UCConfigCache.Instance.Initialize();
 
             CheckAndDownload(out bool wasDownloaded);
-            if (wasDownloaded)
+            if (wasDownloaded && !dryRun)
             {
                 Install();
             }
