@@ -91,6 +91,8 @@ namespace QuadaVia.SecondChance.Tests
             });
             Assert.Contains("[msiexec.exe stand-in] /X" + OldProductId + " /qn", output);
             Assert.Contains("[msiexec.exe stand-in] /X" + OurProductId + " /qn", output);
+            // The removal takes the entries away, so the install goes on.
+            Assert.False(new Shared.StopProductInstallIfProductInstalled("QuadaVia Second Chance", "3.0.0.0").Do_ShouldInstallerStop().Bool);
 
             Seed(OldProductId, "QuadaVia Second Chance", "2.0.0.0");
             Seed(OurProductId, "QuadaVia Second Chance 2", "3.0.0.0");
