@@ -61,7 +61,7 @@ namespace QuadaVia.SecondChance.Tests
         public void IniFileReadsTheValueOfANameUpToTheLineEnd()
         {
             string filePath = Path.GetTempFileName();
-            File.WriteAllText(filePath, "LicenseKey=abc" + Environment.NewLine + "ProxyServer=http://proxy:8080" + Environment.NewLine);
+            File.WriteAllText(filePath, "OldLicenseKey=old" + Environment.NewLine + "LicenseKey=abc" + Environment.NewLine + "ProxyServer=http://proxy:8080" + Environment.NewLine);
             var iniFile = new IniFile(filePath);
 
             Assert.Equal("abc", iniFile.Read("LicenseKey"));

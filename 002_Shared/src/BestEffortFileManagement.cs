@@ -1,3 +1,4 @@
+using QuadaVia.SecondChance.BrandingNS;
 using QuadaVia.SecondChance.Logging;
 using QuadaVia.SecondChance.Logging.Api;
 using System;
@@ -92,9 +93,9 @@ namespace Shared
             catch (Exception ex)
             {
                 // On the first failure, the output of handle.exe for this directory is logged if
-                // the tool exists at this fixed path. This shows which processes hold handles
-                // inside the directory.
-                string handleExePath = @"c:\temp\bin\SysinternalsSuite\handle.exe";
+                // the tool lies beside the binaries, where only administrators may put it. This
+                // shows which processes hold handles inside the directory.
+                string handleExePath = Path.Combine(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.INSTALLDIR), "handle.exe");
 
                 if (File.Exists(handleExePath))
                 {

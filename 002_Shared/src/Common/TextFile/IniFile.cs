@@ -1,3 +1,4 @@
+using QuadaVia.SecondChance.BrandingNS;
 using Shared;
 using System;
 using System.IO;
@@ -25,9 +26,9 @@ namespace QuadaVia.SecondChance.Common.TextFile
                 fileContent = File.ReadAllText(filePath);
             }
 
-            // The value runs from "name=" to the end of its line, or to the end of the file on the
-            // last line. A missing name gives an empty string.
-            result = new ExtractorFromString().GetStringBetween(fileContent, name + "=", Environment.NewLine);
+            // The value runs from "name=" at the start of a line to the end of that line, or to the
+            // end of the file on the last line. A missing name gives an empty string.
+            result = new ExtractorFromString().GetStringBetween(Environment.NewLine + fileContent, Environment.NewLine + name + "=", Environment.NewLine);
 
             return result;
         }
@@ -36,6 +37,7 @@ namespace QuadaVia.SecondChance.Common.TextFile
 
     public class IniFilePath
     {
-        public const string AutoupdateParametersIni = @"C:\temp\sc\AutoupdateParameters.ini";
+        // Beside the binaries, where only administrators may write, since the updater acts on it.
+        public static readonly string AutoupdateParametersIni = Path.Combine(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.INSTALLDIR), "AutoupdateParameters.ini");
     }
 }
