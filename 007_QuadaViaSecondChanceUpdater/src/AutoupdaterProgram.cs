@@ -54,9 +54,9 @@ namespace QuadaVia.SecondChance.Updater
                 {
                     if (result.available_packages.Length > 0)
                     {
-                        if (File.Exists(@"C:\temp\sc\AutoupdateParameters.ini"))
+                        if (File.Exists(IniFilePath.AutoupdateParametersIni))
                         {
-                            var iniFile = new IniFile(@"C:\temp\sc\AutoupdateParameters.ini");
+                            var iniFile = new IniFile(IniFilePath.AutoupdateParametersIni);
 
                             string productVersionOnQuadaviaServer = iniFile.Read("ProductVersionOnQuadaviaServer");
                             if (!string.IsNullOrEmpty(productVersionOnQuadaviaServer))

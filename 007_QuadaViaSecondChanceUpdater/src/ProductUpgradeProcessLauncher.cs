@@ -19,9 +19,9 @@ namespace QuadaVia.SecondChance.Updater
             
             string pathOfFileWeDownloaded = new InstallerKitInTempDirComputer().GetInstallerKitInTempDir_FilePath();
 
-            if (File.Exists(@"C:\temp\sc\AutoupdateParameters.ini"))
+            if (File.Exists(Common.TextFile.IniFilePath.AutoupdateParametersIni))
             {
-                var iniFile = new Common.TextFile.IniFile(@"C:\temp\sc\AutoupdateParameters.ini");
+                var iniFile = new Common.TextFile.IniFile(Common.TextFile.IniFilePath.AutoupdateParametersIni);
 
                 string newInstallerKitName = iniFile.Read("NewInstallerKitName");
                 if (!string.IsNullOrEmpty(newInstallerKitName))
