@@ -25,7 +25,8 @@ namespace QuadaVia.SecondChance.Tests
 
         private void SetSetting(string name, string jsonValue)
         {
-            var text = File.ReadAllText(server.SettingsFile).TrimEnd().TrimEnd('}');
+            var text = File.ReadAllText(server.SettingsFile);
+            text = text.Substring(0, text.LastIndexOf('}'));
             File.WriteAllText(server.SettingsFile, text + $", \"{name}\": {jsonValue}}}");
         }
 
@@ -33,6 +34,8 @@ namespace QuadaVia.SecondChance.Tests
         public void CheckCallStoresTheSettingsAndEtagTheServiceSends()
         {
             SetSetting("unkMessagePromptText", "{\"text\": \"Unknown link, check it\", \"visible\": true}");
+            SetSetting("badAllowButton", "{\"text\": \"Continue\", \"visible\": false}");
+            SetSetting("clientProxy", "{\"url\": \"http://proxy.example:3128\"}");
 
             new ApiCallOfTypeCheckOperational().DoApiCallOfTypeCheck();
 
@@ -41,6 +44,8 @@ namespace QuadaVia.SecondChance.Tests
             Assert.Equal(etag, KB4UCConfigCache.Instance.Config.SettingsEtag);
             Assert.Equal("Unknown link, check it", KB4UCConfigCache.Instance.Config.UnkMessagePromptText);
             Assert.Equal(server.Token, KB4UCConfigCache.Instance.Config.AuthToken);
+            Assert.False(KB4UCConfigCache.Instance.Config.BadAllowButtonVisible);
+            Assert.Equal("http://proxy.example:3128", KB4UCConfigCache.Instance.Config.ClientProxyUrl);
         }
 
         [Fact]
@@ -99,6 +104,29 @@ namespace QuadaVia.SecondChance.Tests
 
             Assert.Equal("beta", KB4UCConfigCache.Instance.Config.Channel);
             Assert.Equal(server.Token, KB4UCConfigCache.Instance.Config.AuthToken);
+
+            // A prompt option this client does not know cannot be written; the files keep the last good config.
+            SetSetting("showPromptOptions", "9");
+            new ApiCallOfTypeCheckOperational().DoApiCallOfTypeCheck();
+            new ApiCallOfTypeCheckOperational().DoApiCallOfTypeCheck();
+            KB4UCConfigCache.Instance.Initialize();
+            Assert.Equal("beta", KB4UCConfigCache.Instance.Config.Channel);
+        }
+
+        [Fact]
+        public void ConfigWrittenByAnotherProcessIsReloadedAfterTheFirstSave()
+        {
+            DataDirAndEveryoneFullAccess.InstallDir_ForTests = Path.Combine(server.Folder, "fresh");
+            KB4UCConfigCache.Instance.Initialize();
+
+            string configFile = Path.Combine(DataDirAndEveryoneFullAccess.GetAppDataPath(), "kb4ucconfig.xml");
+            File.WriteAllText(configFile, new EncryptionForConfigurationFile().EncryptString(new KB4UCConfig { Channel = "outside" }.ToXmlString()));
+
+            for (int i = 0; i < 100 && KB4UCConfigCache.Instance.Config.Channel != "outside"; i++)
+            {
+                Thread.Sleep(50);
+            }
+            Assert.Equal("outside", KB4UCConfigCache.Instance.Config.Channel);
         }
     }
 }

@@ -75,6 +75,9 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 
 										Logger.Error("The curent content of the file '" + _configFilePath + "' is invalid. Re-initializing. Please see previous log line.");
 										Config = new KB4UCConfig();
+										// Set before Save, because Save does nothing while
+										// isInitialized is false.
+										isInitialized = true;
 										Save();
 									}
 
@@ -160,6 +163,9 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 					// The filter matches only the main file name, so ".new.xml" and ".old.xml"
 					// raise no events.
 					fileSystemWatcher.NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.CreationTime;
+					// A Save above ran before this watcher existed, so no event of its own will
+					// clear the flag.
+					_twasMe = false;
 					fileSystemWatcher.EnableRaisingEvents = true;
 				}
 
@@ -205,7 +211,10 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 									}
 									catch (Exception e)
 									{
+										// The current file stays in place rather than an empty one.
 										Logger.Error("Error writing out config file", e);
+										_twasMe = false;
+										return;
 									}
 								}
 							}

@@ -44,9 +44,9 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient {
 
 					} else if(bytes[0] == 192 && bytes[1] == 168) {// 192.168.0.0 - 192.168.255.255
 						// Test for smallest address in block.
-						if(bytes[1] == 0 && bytes[2] == 0 && bytes[3] == 0) {
+						if(bytes[1] == 168 && bytes[2] == 0 && bytes[3] == 0) {
 							return false;
-						} else if(bytes[1] == 255 && bytes[2] == 255 && bytes[3] == 255) {// Test for highest address in block.
+						} else if(bytes[1] == 168 && bytes[2] == 255 && bytes[3] == 255) {// Test for highest address in block.
                             return false;
                         } else {
 							// Not equal to lowest or highest, return true.

@@ -35,6 +35,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 
 				if (!_hasAcquired)
 				{
+					_mutex.Close();
 					throw new TimeoutException("Timeout waiting for exclusive access on SingleInstance");
 				}
 			}

@@ -37,6 +37,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
         public bool EventInIsAllowedToNavigateOut(GenericPromptData genericPromptData, CancellationToken cancellationToken)
         {
             isMainDialogFinished = false;
+            isAllowedToNavigate = false;
             HandlePromptEvent(genericPromptData, cancellationToken);
             while (!isMainDialogFinished && !cancellationToken.IsCancellationRequested)
                 Thread.Sleep(50);
@@ -103,6 +104,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
                         dispositionReply = GetDispositionSettings(dispositionReply);
                         dispositionReply.AdminDisposition = Disposition.Unknown;
                         dispositionReply.Kb4Disposition = Disposition.Unknown;
+                        dispositionReply.Url = url;
                         dispositionReply.UrlInfo = new DispositionReply.Types.URLInfo() { Host = url };
                         Logger.Information(
                             $"Off-Line, Disposition Reply crafted manually to be 'Unknown' to force a prompt. '{dispositionReply}'.");
@@ -347,7 +349,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
                     Kb4Disposition = Disposition.Unknown,
                     UserDisposition = Disposition.Unknown,
                     ActionTaken = PostActionRequest.Types.ActionTaken.ContinuedNoPrompt,
-                    InternalHost = KB4UCConfigCache.Instance.Config.PromptOnInternalHosts,
+                    InternalHost = false,
                     ObserverMode = KB4UCConfigCache.Instance.Config.ShowPromptOptionEnum ==  ShowPromptOptionsEnum.OBSERVE_ONLY
                 };
                 DoPostActionRequest(actionRequest);
@@ -376,7 +378,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
                         LoginName = "Unknown-2",
                         DisplayName = "Unknown-2"
                     };
-                    actionRequest.User = user;
+                    actionRequest.User = new User { Guid = whoAmI.UserGuid, LoginName = whoAmI.LoginName, DisplayName = whoAmI.DisplayName };
                 }
 
                 var apiAccess = new ApiAccess();
