@@ -14,8 +14,8 @@ namespace QuadaVia.SecondChance.InstallerHandler
 		private static readonly ILogger Logger = LoggerFactory.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
 		/// <summary>
-		/// An exception from Run is written to the console and the log. Only an exception in
-		/// logging or in the parent-kill step sets the result to 1.
+		/// An exception from Run is written to the console and the log and sets the result to 1, as
+		/// does an exception in logging or in the parent-kill step.
 		/// </summary>
 		public static int Main()
 		{
@@ -33,6 +33,7 @@ namespace QuadaVia.SecondChance.InstallerHandler
 				{
 					System.Console.WriteLine(exception);
 					Logger.Error("Unhandled exception.", exception);
+					result = 1;
 				}
 
 				Logger.Information($"<< '{Environment.CommandLine}' result {result}");
