@@ -282,17 +282,24 @@ namespace QuadaVia.SecondChance.InstallerHelper
                 Process[] candidateProcesses = Process.GetProcessesByName(new Shared.ExtractorFromString().GetStringBetween(new Shared.ExtractorFromString().SplitRest_LastStartsAfterSeparator(exeFilePath, "\\").Item2, "", ".exe", true));
                 foreach (Process candidateProcess in candidateProcesses)
                 {
-                    foreach (ProcessModule processModule in candidateProcess.Modules)
+                    try
                     {
-                        // The whole module list is scanned, not only the main module, and the
-                        // first match is enough; reading modules of other users' or 64-bit
-                        // processes can throw, which the catch below turns into a logged error and
-                        // a partial result.
-                        if (processModule.FileName.Equals(exeFilePath, StringComparison.InvariantCultureIgnoreCase) == true)
+                        foreach (ProcessModule processModule in candidateProcess.Modules)
                         {
-                            matchingProcesses.Add(candidateProcess);
-                            break;
+                            // The whole module list is scanned, not only the main module, and the
+                            // first match is enough; reading modules of other users' or 64-bit
+                            // processes can throw, which the catch below logs before the next
+                            // candidate is checked.
+                            if (processModule.FileName.Equals(exeFilePath, StringComparison.InvariantCultureIgnoreCase) == true)
+                            {
+                                matchingProcesses.Add(candidateProcess);
+                                break;
+                            }
                         }
+                    }
+                    catch (Exception ec)
+                    {
+                        Logger.Error("", ec);
                     }
                 }
             }
