@@ -48,9 +48,16 @@ namespace QuadaVia.SecondChance.OpManager
                     // _WHILE_NOT_CANCELLATION_REQUESTED_ is important!
                     while (!cancellationToken.IsCancellationRequested)
                     {
-                        // A throw here leaves the loop for good: no further check-ins happen until
-                        // the service restarts, although the thread stays alive below.
-                        new ApiCallOfTypeCheckOperational().DoApiCallOfTypeCheck();
+                        // A throw here is logged and the next check-in still comes a day later.
+                        try
+                        {
+                            new ApiCallOfTypeCheckOperational().DoApiCallOfTypeCheck();
+                        }
+                        catch (Exception e)
+                        {
+                            // [DoesNotNeedToTerminate]
+                            Logger.Error("[AcknowledgedException]. This thread should not terminate until it is signaled to do so.", e);
+                        }
                         // _CANCELLABLE_SLEEP_ is important!
                         new CancellableSleep(cancellationToken).Sleep(TimeSpan.FromDays(1), 100);
                     }

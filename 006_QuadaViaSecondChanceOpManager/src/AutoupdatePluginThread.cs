@@ -47,16 +47,25 @@ namespace QuadaVia.SecondChance.OpManager
                     while (!cancellationToken.IsCancellationRequested)
                     {
                         // The setting is read again on every pass, so a change to AutoUpdate takes
-                        // effect at the next daily run without a restart.
-                        if (KB4UCConfigCache.Instance.Config.AutoUpdate == false)
+                        // effect at the next daily run without a restart. A throw here is logged and
+                        // the next run still comes a day later.
+                        try
                         {
-                          Logger.Information("Automatic update is disabled. Not running updater.");
+                            if (KB4UCConfigCache.Instance.Config.AutoUpdate == false)
+                            {
+                              Logger.Information("Automatic update is disabled. Not running updater.");
+                            }
+                            else
+                            {
+                             // This only starts the updater through cmd.exe; the loop then sleeps for
+                             // a day without waiting for the updater to finish.
+                             new UpdaterExeProcessLauncher().RunUpdaterProcess();
+                            }
                         }
-                        else
+                        catch (Exception e)
                         {
-                         // This only starts the updater through cmd.exe; the loop then sleeps for
-                         // a day without waiting for the updater to finish.
-                         new UpdaterExeProcessLauncher().RunUpdaterProcess();
+                            // [DoesNotNeedToTerminate]
+                            Logger.Error("[AcknowledgedException]. This thread should not terminate until it is signaled to do so.", e);
                         }
                         // _CANCELLABLE_SLEEP_ is important!
                         new CancellableSleep(cancellationToken).Sleep(TimeSpan.FromDays(1), 100);

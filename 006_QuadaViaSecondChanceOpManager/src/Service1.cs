@@ -97,6 +97,9 @@ namespace QuadaVia.SecondChance.OpManager {
                 if ( autoupdatePluginThreadStarter != null ) {
                     autoupdatePluginThreadStarter.EndStop();
                 }
+                if ( apiCallOfTypeCheckPluginThreadStarter != null ) {
+                    apiCallOfTypeCheckPluginThreadStarter.EndStop();
+                }
             Logger.Debug( "<<" );
         }
         void OnWindowsServiceStop_KillSelfIfNeeded_ThreadFunc() {
