@@ -76,8 +76,8 @@ namespace QuadaVia.SecondChance.OpManager
                     // [DoesNotNeedToTerminate]
                     Logger.Error("[AcknowledgedException]. This thread should not terminate until it is signaled to do so.", e);
                 }
-                // After a failure the thread neither retries nor exits; it waits here, checking
-                // every 250 ms, until cancellation is requested.
+                // After a failure outside the daily run the thread neither retries nor exits; it
+                // waits here, checking every 250 ms, until cancellation is requested.
                 while (!cancellationToken.IsCancellationRequested)
                 {
                     System.Threading.Thread.Sleep(250);
