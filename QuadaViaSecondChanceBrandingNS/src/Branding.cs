@@ -149,7 +149,7 @@ namespace QuadaVia.SecondChance.BrandingNS
     public class ProductFileName
     {
         public const string IeaddonDll = Branding.FilePrefix + "bho.dll";
-        public const string Ieaddon64Dll = Branding.FilePrefix + "bho" + "64.dll";
+        public const string Ieaddon64Dll = Branding.FilePrefix + "bho64.dll";
         public const string Kb4ucconfigXml = "kb4ucconfig.xml";
         public const string LicenseTxt = "license.txt";
         public const string LoggersettingsXml = "loggersettings.xml";
@@ -278,25 +278,17 @@ namespace Shared
     {
         public string GetDirectoryOfThisModule()
         {
-            string directoryOfThisModule = string.Empty;
-
-            directoryOfThisModule = Path.GetDirectoryName(GetFilePathOfThisModule());
-
-            return directoryOfThisModule + Path.DirectorySeparatorChar;
+            return Path.GetDirectoryName(GetFilePathOfThisModule()) + Path.DirectorySeparatorChar;
         }
 
         internal string GetFilePathOfThisModule()
         {
-            string thePath = string.Empty;
-
             // CodeBase is a file URI; UriBuilder.Path escapes characters such as spaces, so the
             // path is unescaped before use. Location is not used, so a shadow-copied assembly
             // still reports its original folder.
             UriBuilder builder = new UriBuilder(Assembly.GetExecutingAssembly().CodeBase);
 
-            thePath = Uri.UnescapeDataString(builder.Path);
-
-            return thePath;
+            return Uri.UnescapeDataString(builder.Path);
         }
     }
 }
