@@ -50,7 +50,7 @@ namespace Shared
         /// visited. The destination directory must already exist, otherwise each copy fails and is
         /// only logged.
         /// </summary>
-        public void TryCopyFilesInDirectoryRecursive(string sourceDirectoryPath, string glob, string destinationDirectoryPath)
+        public void TryCopyFilesInDirectory(string sourceDirectoryPath, string glob, string destinationDirectoryPath)
         {
             if (!Directory.Exists(sourceDirectoryPath))
             {
@@ -101,8 +101,8 @@ namespace Shared
                 {
                     string commandLineStartingWithCmdexe = "cmd.exe /c \"" + handleExePath + " -nobanner -a \"" + directoryPath + "\"\"";
                     CommandLineProcessStarter commandLineProcessStarter = new CommandLineProcessStarter();
-                    ResultOfWaitForProcess result1 = commandLineProcessStarter.RunCommandLineStartingWithCmdexe(commandLineStartingWithCmdexe);
-                    Logger.Warning("Could not delete recursively directory '" + directoryPath + "'. Exception '" + ex.Message + "'. handle.exe returned '" + result1.ToStringForLogging() + "'.");
+                    ResultOfWaitForProcess result = commandLineProcessStarter.RunCommandLineStartingWithCmdexe(commandLineStartingWithCmdexe);
+                    Logger.Warning("Could not delete recursively directory '" + directoryPath + "'. Exception '" + ex.Message + "'. handle.exe returned '" + result.ToStringForLogging() + "'.");
                 }
 
                 Logger.Information("[AcknowledgedException]. " + ex.Message + ".");

@@ -24,22 +24,22 @@ namespace Shared
 
         public DateTime? Read()
         {
-            DateTime? dt = null;
+            DateTime? installTimestamp = null;
 
             var registryValue = new RegistryValue(RegistryView.Registry32);
             string machineUninstallSubKeyUnder_Software_Microsoft_Windows_CurrentVersion_Uninstall_ProductGuid =
 @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{DBEE0453-2CC5-4ECC-905A-0E5EF970B668}";
-            string val = registryValue.Read(
+            string installTimestampAsString = registryValue.Read(
                 machineUninstallSubKeyUnder_Software_Microsoft_Windows_CurrentVersion_Uninstall_ProductGuid,
                 InstallTimestamp_RegistryKeyValue);
 
             // A value that does not match that exact format yields null.
-            if (new Rfc3339Iso8601DateTimeConversion().TryParse(val, out DateTime dt2))
+            if (new Rfc3339Iso8601DateTimeConversion().TryParse(installTimestampAsString, out DateTime parsedInstallTimestamp))
             {
-                dt = dt2;
+                installTimestamp = parsedInstallTimestamp;
             }
 
-            return dt;
+            return installTimestamp;
         }
 
         public void Delete()

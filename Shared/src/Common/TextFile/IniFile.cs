@@ -17,8 +17,6 @@ namespace QuadaVia.SecondChance.Common.TextFile
 
         public string Read(string name)
         {
-            var result = string.Empty;
-
             // The file is read once and cached, and later calls parse the cached text. An empty
             // file is read again on every call.
             if (string.IsNullOrEmpty(fileContent))
@@ -28,9 +26,7 @@ namespace QuadaVia.SecondChance.Common.TextFile
 
             // The value runs from "name=" at the start of a line to the end of that line, or to the
             // end of the file on the last line. A missing name gives an empty string.
-            result = new ExtractorFromString().GetStringBetween(Environment.NewLine + fileContent, Environment.NewLine + name + "=", Environment.NewLine);
-
-            return result;
+            return new ExtractorFromString().GetStringBetween(Environment.NewLine + fileContent, Environment.NewLine + name + "=", Environment.NewLine);
         }
 
     }

@@ -84,12 +84,12 @@ namespace Shared
                 {
                     if (key == null) return null; // key doesn't exist.
 
-                    object x = key.GetValue(registryValueName);
+                    object registryValueData = key.GetValue(registryValueName);
                     // Only REG_SZ and REG_EXPAND_SZ data come back as string; numeric or binary
                     // data yields null rather than a conversion.
-                    if (x is string)
+                    if (registryValueData is string)
                     {
-                        value = x.ToString();
+                        value = registryValueData.ToString();
                     }
                 }
             }
@@ -119,13 +119,13 @@ namespace Shared
         {
             int? value = null;
 
-            object x = ReadAsObject(registryKeyPath, registryValueName);
-            if (x == null) return value;
+            object registryValueData = ReadAsObject(registryKeyPath, registryValueName);
+            if (registryValueData == null) return value;
 
             // Only REG_DWORD arrives as int; a REG_QWORD (long) or string data returns null.
-            if (x is int)
+            if (registryValueData is int)
             {
-                value = (int)x;
+                value = (int)registryValueData;
             }
 
             return value;

@@ -1,3 +1,5 @@
+using QuadaVia.SecondChance.BrandingNS;
+
 namespace Shared
 {
     /// <summary>
@@ -11,7 +13,7 @@ namespace Shared
         readonly string msiProductId;
 
         public WindowsRegistryAddRemovePrograms()
-            : this("DBEE0453-2CC5-4ECC-905A-0E5EF970B668")
+            : this(Branding.MsiProductId)
         { }
 
         public WindowsRegistryAddRemovePrograms(string msiProductId)
@@ -21,18 +23,18 @@ namespace Shared
 
         public string ReadDisplayVersionAsString()
         {
-            RegistryValue v = new RegistryValue(Microsoft.Win32.RegistryView.Registry32);
+            RegistryValue registryValue = new RegistryValue(Microsoft.Win32.RegistryView.Registry32);
             // The escaped braces wrap the ID, so the default gives
             // Uninstall\{DBEE0453-...-0E5EF970B668}; pass the ID without braces.
             string registryKeyPath = $@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{{{msiProductId}}}";
-            return v.Read(registryKeyPath, DisplayVersion);
+            return registryValue.Read(registryKeyPath, DisplayVersion);
         }
 
         public string ReadValueAsString(string valueName)
         {
-            RegistryValue v = new RegistryValue(Microsoft.Win32.RegistryView.Registry32);
+            RegistryValue registryValue = new RegistryValue(Microsoft.Win32.RegistryView.Registry32);
             string registryKeyPath = $@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{{{msiProductId}}}";
-            return v.Read(registryKeyPath, valueName);
+            return registryValue.Read(registryKeyPath, valueName);
         }
 
     }
