@@ -22,7 +22,7 @@ namespace QuadaVia.SecondChance.InstallerHandler
 			// Example 1. cmd.exe /c "Branding.InstallerExeShortFileName" /X{DBEE0453-2CC5-4ECC-905A-0E5EF970B668}
 			// Example 2. "Branding.InstallerExeShortFileName" /X{DBEE0453-2CC5-4ECC-905A-0E5EF970B668}
 
-			remainingCommandLineForMsi = remainingCommandLineForMsi.Substring(remainingCommandLineForMsi.IndexOf(".exe", StringComparison.InvariantCultureIgnoreCase) + ".exe".Length).TrimStart(new[] { '"' }).TrimStart(new char[0]);
+			remainingCommandLineForMsi = remainingCommandLineForMsi.Substring(remainingCommandLineForMsi.IndexOf(".exe", StringComparison.InvariantCultureIgnoreCase) + ".exe".Length).TrimStart(new[] { '"' }).TrimStart();
 
 			// When both server options are present, the .cfg file is ignored.
 			if (IsCorrectCommandLineForAgent(remainingCommandLineForMsi))

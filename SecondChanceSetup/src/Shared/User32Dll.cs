@@ -22,9 +22,8 @@ namespace Shared
                 throw new Win32Exception();
             }
 
-            // Casts through uint because the enum's underlying type is uint; a code with no member
-            // still converts, just without a name.
-            return (NativeTypes.MessageBoxResult)(uint)messageBoxResult;
+            // A code with no member still converts, just without a name.
+            return (NativeTypes.MessageBoxResult)messageBoxResult;
         }
 
         public class NativeTypes

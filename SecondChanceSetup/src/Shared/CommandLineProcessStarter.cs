@@ -30,7 +30,7 @@ namespace Shared
             if (!commandLineStartingWithCmdexe.StartsWith("cmd.exe /c")) { throw new ArgumentException("Command line parameter must start with 'cmd.exe /c'. Given command line is '" + commandLineStartingWithCmdexe + "'."); }
 
             // "cmd.exe /c net.exe stop ...."
-            var commandLineWithoutCmdexe = commandLineStartingWithCmdexe.Substring("cmd.exe".Length).TrimStart(new char[0]);
+            var commandLineWithoutCmdexe = commandLineStartingWithCmdexe.Substring("cmd.exe".Length).TrimStart();
             // "/c net.exe stop ...."
 
             var information = ">> Starting process" + (commandLineProcessStarterOptions.CanLogCommandLine ? " with command line 'cmd.exe " + commandLineWithoutCmdexe + "'." : ".");

@@ -75,13 +75,13 @@ namespace QuadaVia.SecondChance.InstallerHandler
 
 				Logger.Information($"The product with the MSI Product ID '{msiProductIdOfAgentWithVersionLessThanTwo}' is installed and has DisplayVersion '{displayVersionAsString}'.");
 
-				if (!Version.TryParse(displayVersionAsString, out var dummy_DisplayVersion))
+				if (!Version.TryParse(displayVersionAsString, out var displayVersion))
 				{
 					Logger.Information($"The product with the MSI Product ID '{msiProductIdOfAgentWithVersionLessThanTwo}' is installed and does not have DisplayVersion.");
 				}
-				else if (dummy_DisplayVersion < new Version(2, 0, 0, 0))
+				else if (displayVersion < new Version(2, 0, 0, 0))
 				{
-					Logger.Information($"The product with the MSI Product ID '{msiProductIdOfAgentWithVersionLessThanTwo}' has DisplayVersion '{dummy_DisplayVersion}'.");
+					Logger.Information($"The product with the MSI Product ID '{msiProductIdOfAgentWithVersionLessThanTwo}' has DisplayVersion '{displayVersion}'.");
 					UninstallAgentWithMsiProductId(msiProductIdOfAgentWithVersionLessThanTwo);
 				}
 			}
@@ -100,7 +100,7 @@ namespace QuadaVia.SecondChance.InstallerHandler
 			var msiExitStatusLists = new Shared.MsiExitStatusLists().GetAdditionalSuccessExitStatuses();
 			// Counting 1605 as success means a product that is already gone is not logged as a
 			// failure.
-			msiExitStatusLists.Add(1605); // This is the MSI exit status that is returned when the product to uninstall is not installed.
+			msiExitStatusLists.Add((int)Shared.MsiExitStatus.ERROR_UNKNOWN_PRODUCT);
 
 			new Shared.CommandLineProcessStarter().RunCommandLineStartingWithCmdexe(commandLine, new Shared.CommandLineProcessStarterOptions() { AdditionalSuccessExitStatuses = msiExitStatusLists });
 

@@ -1,7 +1,6 @@
 using QuadaVia.SecondChance.BrandingNS;
 using QuadaVia.SecondChance.Logging.Api;
 using System;
-using System.Linq;
 
 namespace QuadaVia.SecondChance.InstallerHandler
 {
@@ -103,7 +102,7 @@ namespace QuadaVia.SecondChance.InstallerHandler
 				result = new Shared.CommandLineProcessStarter().RunCommandLineStartingWithCmdexe(commandLine, new Shared.CommandLineProcessStarterOptions() { AdditionalSuccessExitStatuses = msiExitStatusLists }).ExitStatus;
 
 				// MSIEXEC.EXE returns 3010 exit status if reboot is required.
-				if (!shouldHideConsole && result == 3010)
+				if (!shouldHideConsole && result == (int)Shared.MsiExitStatus.ERROR_SUCCESS_REBOOT_REQUIRED)
 				{
 					var reboot_Message = "You must restart your system for the configuration changes made to " + Branding.ProductName_Normal + " to take effect.";
 
@@ -132,7 +131,7 @@ namespace QuadaVia.SecondChance.InstallerHandler
 	{
 		internal void KillParentInstallerExe(int exitStatus)
 		{
-			foreach (var process in System.Diagnostics.Process.GetProcessesByName(System.IO.Path.GetFileNameWithoutExtension(Branding.InstallerExeShortFileName)).ToList())
+			foreach (var process in System.Diagnostics.Process.GetProcessesByName(System.IO.Path.GetFileNameWithoutExtension(Branding.InstallerExeShortFileName)))
 			{
 				Pinvoke.Kernel32Dll.NativeMethods.TerminateProcess(process.Handle, exitStatus);
 			}
