@@ -91,19 +91,16 @@ namespace QuadaVia.SecondChance.InstallerHelper
                 {
                     // InputBox returns an empty string when cancelled, and an empty key skips
                     // validation and leads to the error message below.
-                    LicenseKeyToUse = Microsoft.VisualBasic.Interaction.InputBox ("Please enter your license key:", "QuadaVia Second Chance", LicenseKeyToUse);
+                    LicenseKeyToUse = Microsoft.VisualBasic.Interaction.InputBox ("Please enter your license key:", Branding.MessageBoxTitle, LicenseKeyToUse);
                     Logger.Debug ("User has given a license key.");
                 }
             }
 
             var LicenseKeyValidated = false;
-            var LicenseKeyValidated_1 = false;
 
             if (!string.IsNullOrEmpty (LicenseKeyToUse))
             {
-                new OperationalInitializer ().InitializeOperational_ValidateLicenseKey (LicenseKeyToUse, out LicenseKeyValidated_1);
-
-                LicenseKeyValidated = LicenseKeyValidated_1;
+                new OperationalInitializer ().InitializeOperational_ValidateLicenseKey (LicenseKeyToUse, out LicenseKeyValidated);
 
                 if (!LicenseKeyValidated && ! commandLineOfProgram.IsSilent())
                 {
@@ -112,14 +109,12 @@ namespace QuadaVia.SecondChance.InstallerHelper
                     var noRetriesExceptFirstTime = 2;
                     for (var retryCounter = 0; retryCounter < noRetriesExceptFirstTime; retryCounter++)
                     {
-                        LicenseKeyToUse = Microsoft.VisualBasic.Interaction.InputBox ($"Could not validate the license key '{LicenseKeyToUse}'. Please enter your license key:", "QuadaVia Second Chance");
+                        LicenseKeyToUse = Microsoft.VisualBasic.Interaction.InputBox ($"Could not validate the license key '{LicenseKeyToUse}'. Please enter your license key:", Branding.MessageBoxTitle);
                         Logger.Debug ("User has given a license key.");
 
                         if (!string.IsNullOrEmpty (LicenseKeyToUse))
                         {
-                            new OperationalInitializer ().InitializeOperational_ValidateLicenseKey (LicenseKeyToUse, out bool LicenseKeyValidated_2);
-
-                            LicenseKeyValidated = LicenseKeyValidated_2;
+                            new OperationalInitializer ().InitializeOperational_ValidateLicenseKey (LicenseKeyToUse, out LicenseKeyValidated);
 
                             if (LicenseKeyValidated)
                             {
@@ -131,9 +126,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
             }
 
             {
-                var icenseKeyValidated = LicenseKeyValidated;
-
-                if (! icenseKeyValidated)
+                if (! LicenseKeyValidated)
                 {
                     /* This error message is also given when the license key is correct
                      * but the server has temporarily a problem.
@@ -145,7 +138,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
 
                     if (! commandLineOfProgram.IsSilent())
                     {
-                        MessageBox.Show (ErrorMessage, "QuadaVia Second Chance", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show (ErrorMessage, Branding.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     else
                     {
@@ -155,7 +148,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
                     Logger.Error ("Showed message box: could not validate the license key.");
                 }
 
-                if (icenseKeyValidated)
+                if (LicenseKeyValidated)
                 {
                     // The backup is deleted only after a successful validation, so a failed
                     // attempt keeps the saved key and proxy for the next run.
@@ -212,7 +205,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
 
                 if (! commandLineOfProgram.IsSilent())
                 {
-                    MessageBox.Show (ErrorMessage, "QuadaVia Second Chance", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show (ErrorMessage, Branding.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 else
                 {

@@ -59,14 +59,14 @@ namespace Shared
 
     public void WaitForServiceToNotExist(string windowsService_ServiceName, TimeSpan timeSpan)
     {
-      var t1 = DateTime.Now;
+      var startTime = DateTime.Now;
       // Polls every 500 ms until the service is gone or the timeout has passed; it never throws on
       // timeout, and the caller rechecks.
-      while (ExistsWindowsService(windowsService_ServiceName) && DateTime.Now - t1 < timeSpan)
+      while (ExistsWindowsService(windowsService_ServiceName) && DateTime.Now - startTime < timeSpan)
       {
         System.Threading.Thread.Sleep(500);
       }
-      Logger.Debug($"<< {windowsService_ServiceName} {timeSpan} {DateTime.Now - t1}");
+      Logger.Debug($"<< {windowsService_ServiceName} {timeSpan} {DateTime.Now - startTime}");
     }
 
     public bool ExistsWindowsService(string windowsService_ServiceName)

@@ -63,8 +63,8 @@ namespace QuadaVia.SecondChance.InstallerHelper
 
             // The start type is set to demand before deletion, so a deletion only marked pending
             // while the driver is loaded does not reload it at boot.
-            new Shared.WindowsService_OfTypeKernelModule_Install().TryWindowsService_SetStartType(BrandingNS.Branding.WindowsKernelModule_ServiceName, "demand");
-            new Shared.WindowsService_OfTypeKernelModule_Install().DeleteWindowsService(BrandingNS.Branding.WindowsKernelModule_ServiceName);
+            new Shared.WindowsService_OfTypeKernelModule_Install().TryWindowsService_SetStartType(Branding.WindowsKernelModule_ServiceName, "demand");
+            new Shared.WindowsService_OfTypeKernelModule_Install().DeleteWindowsService(Branding.WindowsKernelModule_ServiceName);
 
             DeleteKernelModuleFromSystem32DriversDir();
 
@@ -82,8 +82,8 @@ namespace QuadaVia.SecondChance.InstallerHelper
             bool returnValue = false;
             // The driver binary is picked by OS bitness, not process bitness, so a 32-bit setup on
             // 64-bit Windows still copies the 64-bit driver.
-            string containerDir1 = @"sys\vista\win" + (Environment.Is64BitOperatingSystem ? "64" : "32");
-            string kernelModuleSourceFilePath = Path.Combine(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.INSTALLDIR), containerDir1, Branding.WindowsKernelModule_ExecutableName);
+            string containerDir = @"sys\vista\win" + (Environment.Is64BitOperatingSystem ? "64" : "32");
+            string kernelModuleSourceFilePath = Path.Combine(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.INSTALLDIR), containerDir, Branding.WindowsKernelModule_ExecutableName);
             string kernelModuleDestFilePath = Path.Combine(Environment.SystemDirectory, "drivers", Branding.WindowsKernelModule_ExecutableName);
 
             // A loaded driver file usually cannot be overwritten; the copier then moves it aside
@@ -96,10 +96,9 @@ namespace QuadaVia.SecondChance.InstallerHelper
 
         private bool DeleteKernelModuleFromSystem32DriversDir()
         {
-            bool returnValue = false;
             string kernelModuleDestFilePath = Path.Combine(Environment.SystemDirectory, "drivers", Branding.WindowsKernelModule_ExecutableName);
 
-            returnValue = new WithRenameFileDeleter().DeleteFileWithRename(kernelModuleDestFilePath);
+            bool returnValue = new WithRenameFileDeleter().DeleteFileWithRename(kernelModuleDestFilePath);
             Logger.Debug(string.Format("<< result '{0}'", returnValue));
             return returnValue;
         }
@@ -123,7 +122,6 @@ namespace QuadaVia.SecondChance.InstallerHelper
                         windowsKernelModuleDriver.SetValue("LogLevel", 3);
 
                         string installationDir = DirectoryPathEndSeparator.TrimEnd(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.INSTALLDIR));
-                        string logMergerToString = DirectoryPathEndSeparator.TrimEnd(new ExoticDirectories().GetDataDir_Parent_LogsDir());
                         string applicationDirectory = DirectoryPathEndSeparator.TrimEnd(new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.INSTALLDIR));
 
                         string windowsKernelModule_LogDirectory = new WindowsKernelModule_LogDirectory().Get();
@@ -159,50 +157,49 @@ namespace QuadaVia.SecondChance.InstallerHelper
 
         private bool CreateServiceForKernelModule()
         {
-            bool returnValue = new Shared.WindowsService_OfTypeKernelModule_Install().CreateWindowsService(BrandingNS.Branding.WindowsKernelModule_ServiceName, BrandingNS.Branding.WindowsKernelModule_ExecutableName);
-            return returnValue;
+            return new Shared.WindowsService_OfTypeKernelModule_Install().CreateWindowsService(Branding.WindowsKernelModule_ServiceName, Branding.WindowsKernelModule_ExecutableName);
         }
 
         public bool IsInstalled()
         {
-            return new WindowsService_ServiceController(BrandingNS.Branding.WindowsKernelModule_ServiceName).Exists();
+            return new WindowsService_ServiceController(Branding.WindowsKernelModule_ServiceName).Exists();
         }
 
         public bool Start()
         {
-            return new WindowsService_ServiceController(BrandingNS.Branding.WindowsKernelModule_ServiceName).Start();
+            return new WindowsService_ServiceController(Branding.WindowsKernelModule_ServiceName).Start();
         }
 
         public bool Stop()
         {
-            return new WindowsService_ServiceController(BrandingNS.Branding.WindowsKernelModule_ServiceName).Stop();
+            return new WindowsService_ServiceController(Branding.WindowsKernelModule_ServiceName).Stop();
         }
 
         public void EnableVerboseLog()
         {
             // Circumvent the registry expansion problem.
-            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + BrandingNS.Branding.WindowsKernelModule_ServiceName + @"\" + @"LogLevel=dword:4");
+            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + Branding.WindowsKernelModule_ServiceName + @"\" + @"LogLevel=dword:4");
         }
 
         public void DisableVerboseLog()
         {
             // Circumvent the registry expansion problem.
-            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + BrandingNS.Branding.WindowsKernelModule_ServiceName + @"\" + @"LogLevel=dword:3");
+            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + Branding.WindowsKernelModule_ServiceName + @"\" + @"LogLevel=dword:3");
         }
 
         public void EnableVerboseLog_ForMonitorModule()
         {
             ExoticDirectories exoticDirectories = new ExoticDirectories();
-            string logMergerToString = DirectoryPathEndSeparator.TrimEnd(exoticDirectories.GetDataDir_Parent_LogsDir());
+            string logsDirectory = DirectoryPathEndSeparator.TrimEnd(exoticDirectories.GetDataDir_Parent_LogsDir());
 
             // Circumvent the registry expansion problem.
-            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + BrandingNS.Branding.WindowsKernelModule_ServiceName + @"\" + @"LogPathMonitor=" + "\"" + logMergerToString + "\"");
+            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + Branding.WindowsKernelModule_ServiceName + @"\" + @"LogPathMonitor=" + "\"" + logsDirectory + "\"");
         }
 
         public void DisableVerboseLog_ForMonitorModule()
         {
             // Circumvent the registry expansion problem.
-            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + BrandingNS.Branding.WindowsKernelModule_ServiceName + @"\" + @"LogPathMonitor=" + "\"" + "\"");
+            new WindowsRegistryOneLiners().Write(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\" + Branding.WindowsKernelModule_ServiceName + @"\" + @"LogPathMonitor=" + "\"" + "\"");
         }
     }
 

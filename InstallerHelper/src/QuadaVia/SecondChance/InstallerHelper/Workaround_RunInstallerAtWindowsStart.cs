@@ -39,7 +39,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
             {
                 // Update operation is assumed that it is from a full package installer kit to a full package installer kit.
 
-                string temporaryExecutablePathFromThisProcess = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows) + "\\Temp", "SecondChanceSetup.exe");
+                string temporaryExecutablePathFromThisProcess = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows) + "\\Temp", BrandingNS.Branding.InstallerExeShortFileName);
                 // The rerun is arranged only when setup itself runs from the Windows Temp copy of
                 // the kit; a setup started from any other path schedules nothing.
                 if (File.Exists(temporaryExecutablePathFromThisProcess) == true)
@@ -97,7 +97,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
             // changes what the kit receives.
             string returnValue = "cmd.exe /c \""
                 + "\"" + installerKitFilePath + "\"" + " /q" // "/q" and not "/qn". The UI shall appear, otherwise I can't tell if the upgrade was successful.
-                + " /ComponentArgs " + "\"" + "QuadaVia Second Chance" + "\"" + ":"
+                + " /ComponentArgs " + "\"" + BrandingNS.Branding.ProductName_Normal + "\"" + ":"
                 + "\"" + "PRODUCT_UPGRADE=" + "\"" + "\"" + "1" + "\"" + "\""
                 + " " + "LICENSEKEY=" + "\"" + "\"" + licenseKey + "\"" + "\""
                 + " " + "PROXYSERVER=" + "\"" + "\"" + proxyServerSpecification + "\"" + "\"" + "\""
@@ -150,23 +150,23 @@ namespace QuadaVia.SecondChance.InstallerHelper
         {
             // Fixed file name in the data parent directory; each upgrade overwrites the same copy
             // and Delete removes it.
-            return Path.Combine(new BrandingNS.ExoticDirectories().GetDataDir_Parent_Dir(), "SecondChanceSetup.exe");
+            return Path.Combine(new BrandingNS.ExoticDirectories().GetDataDir_Parent_Dir(), BrandingNS.Branding.InstallerExeShortFileName);
         }
 
         public void CopyToPersistentLocation(string installerKitInWindowsTempDir)
         {
-            string ToString = GetFilePath();
+            string installerKitFilePath = GetFilePath();
             // Best effort: a failed copy is not reported to Enable, which still schedules the
             // rerun.
-            new Shared.BestEffortFileManagement().TryCopyFile(installerKitInWindowsTempDir, ToString);
-            Logger.Debug("<< called copy file '" + installerKitInWindowsTempDir + "' '" + ToString + "'.");
+            new Shared.BestEffortFileManagement().TryCopyFile(installerKitInWindowsTempDir, installerKitFilePath);
+            Logger.Debug("<< called copy file '" + installerKitInWindowsTempDir + "' '" + installerKitFilePath + "'.");
         }
 
         public void Delete()
         {
-            string ToString = GetFilePath();
-            new Shared.BestEffortFileManagement().TryDeleteFile(ToString);
-            Logger.Debug("<< called delete file '" + ToString + "'.");
+            string installerKitFilePath = GetFilePath();
+            new Shared.BestEffortFileManagement().TryDeleteFile(installerKitFilePath);
+            Logger.Debug("<< called delete file '" + installerKitFilePath + "'.");
         }
     }
 
@@ -178,8 +178,7 @@ namespace QuadaVia.SecondChance.InstallerHelper
         {
             // Scheduled task is used only when the OS version compares greater than 10.0; version
             // 10.0 itself and older use RunOnce.
-            bool useScheduledTask = new Shared.CorrectWindowsVersion().Get().CompareTo(new Shared.WindowsOSVersion { Version = new Version(10, 0) }) > 0;
-            return useScheduledTask;
+            return new Shared.CorrectWindowsVersion().Get().CompareTo(new Shared.WindowsOSVersion { Version = new Version(10, 0) }) > 0;
         }
 
         public void Delete()
@@ -218,8 +217,8 @@ namespace QuadaVia.SecondChance.InstallerHelper
             // definition with /xml.
             File.WriteAllText(filePathOfTaskDefinitionOnSystem, taskDefinition, Encoding.Unicode);
 
-            string quotesAreEscaped = "cmd.exe /c schtasks.exe /Create /TN \"\\" + GetScheduledTaskName() + "\"" + " /xml \"" + filePathOfTaskDefinitionOnSystem + "\"" + " /F";
-            new Shared.CommandLineProcessStarter().RunCommandLineStartingWithCmdexe(quotesAreEscaped);
+            string commandLine = "cmd.exe /c schtasks.exe /Create /TN \"\\" + GetScheduledTaskName() + "\"" + " /xml \"" + filePathOfTaskDefinitionOnSystem + "\"" + " /F";
+            new Shared.CommandLineProcessStarter().RunCommandLineStartingWithCmdexe(commandLine);
 
             Logger.Debug("<<");
         }

@@ -1,3 +1,4 @@
+using QuadaVia.SecondChance.BrandingNS;
 using QuadaVia.SecondChance.Logging.Api;
 using System.Reflection;
 
@@ -13,14 +14,14 @@ namespace QuadaVia.SecondChance.InstallerHelper
 
         public void Start ()
         {
-            // Start and Stop always refer to the service named "quadavia.secondchance.opmanager".
-            new WindowsService_ServiceController ("quadavia.secondchance.opmanager").Start ();
+            // Start and Stop always refer to the OpManager service.
+            new WindowsService_ServiceController (Branding.WindowsService_OpManagerExe_ServiceName).Start ();
             Logger.Debug ("<<");
         }
 
         public void Stop ()
         {
-            new WindowsService_ServiceController ("quadavia.secondchance.opmanager").Stop ();
+            new WindowsService_ServiceController (Branding.WindowsService_OpManagerExe_ServiceName).Stop ();
             Logger.Debug ("<<");
         }
     }

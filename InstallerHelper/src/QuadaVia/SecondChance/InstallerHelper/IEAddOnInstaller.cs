@@ -25,10 +25,10 @@ namespace QuadaVia.SecondChance.InstallerHelper
             // ignored, and only the 32 bit registration decides the return value.
             if (Environment.Is64BitOperatingSystem)
             {
-                Regsvr32_RegisterOneFile ("quadavia.secondchance.bho64.dll");
+                Regsvr32_RegisterOneFile (ProductFileName.Ieaddon64Dll);
             }
 
-            success = Regsvr32_RegisterOneFile ("quadavia.secondchance.bho.dll");
+            success = Regsvr32_RegisterOneFile (ProductFileName.IeaddonDll);
 
             Logger.Debug ($"<< '{success}'");
             return success;
@@ -41,13 +41,13 @@ namespace QuadaVia.SecondChance.InstallerHelper
 
             Logger.Debug ($">> '{fileName}'");
 
-            string PathRegsvr32 = Path.Combine (Environment.SystemDirectory, "regsvr32.exe");
+            string pathRegsvr32 = Path.Combine (Environment.SystemDirectory, "regsvr32.exe");
             string fileNameDLL = Path.Combine (new ProductPaths().GetDirectoryPath (ProductPathSymbolicName.INSTALLDIR), fileName);
 
             // The outer quotes around the whole command are needed because cmd /c removes one pair
             // of outer quotes. Without them the quoted paths with blanks would break. The /s
             // option keeps regsvr32 from showing dialogs.
-            var commandLine = "cmd.exe /c \"\"" + PathRegsvr32 + "\" /s \"" + fileNameDLL + "\"\"";
+            var commandLine = "cmd.exe /c \"\"" + pathRegsvr32 + "\" /s \"" + fileNameDLL + "\"\"";
 
             // Success means cmd.exe returned exit status 0, which passes on regsvr32's result.
             success = (new CommandLineProcessStarter().RunCommandLineStartingWithCmdexe(commandLine).ExitStatus == 0);
@@ -65,10 +65,10 @@ namespace QuadaVia.SecondChance.InstallerHelper
             // Mirrors Install. Only the result of the 32 bit unregistration is returned.
             if (Environment.Is64BitOperatingSystem)
             {
-                Regsvr32_UnregisterOneFile ("quadavia.secondchance.bho64.dll");
+                Regsvr32_UnregisterOneFile (ProductFileName.Ieaddon64Dll);
             }
 
-            success = Regsvr32_UnregisterOneFile ("quadavia.secondchance.bho.dll");
+            success = Regsvr32_UnregisterOneFile (ProductFileName.IeaddonDll);
 
             Logger.Debug ($"<< '{success}'");
             return success;
@@ -81,10 +81,10 @@ namespace QuadaVia.SecondChance.InstallerHelper
 
             Logger.Debug ($">> '{fileName}'");
 
-            string PathRegsvr32 = Path.Combine (Environment.SystemDirectory, "regsvr32.exe");
+            string pathRegsvr32 = Path.Combine (Environment.SystemDirectory, "regsvr32.exe");
             string fileNameDLL = Path.Combine (new ProductPaths().GetDirectoryPath (ProductPathSymbolicName.INSTALLDIR), fileName);
 
-            var commandLine = "cmd.exe /c \"\"" + PathRegsvr32 + "\" /u /s \"" + fileNameDLL + "\"\"";
+            var commandLine = "cmd.exe /c \"\"" + pathRegsvr32 + "\" /u /s \"" + fileNameDLL + "\"\"";
 
             success = (new CommandLineProcessStarter().RunCommandLineStartingWithCmdexe(commandLine).ExitStatus == 0);
 
