@@ -552,8 +552,8 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
             using (StringReader srit = new StringReader(xmlStr))
             using (XmlReader reader = XmlReader.Create(srit, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
             {
-                var xsIT = new XmlSerializer(typeof(KB4UCConfig));
-                result = (KB4UCConfig) xsIT.Deserialize(reader);
+                var serializer = new XmlSerializer(typeof(KB4UCConfig));
+                result = (KB4UCConfig) serializer.Deserialize(reader);
             }
 
             return result;
@@ -586,8 +586,8 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
             // this string to a file as UTF-8 leaves a declaration that does not match the bytes.
             using (StringWriter sw = new StringWriter())
             {
-                var xsIT = new XmlSerializer(typeof(KB4UCConfig));
-                xsIT.Serialize(sw, this, namespaces);
+                var serializer = new XmlSerializer(typeof(KB4UCConfig));
+                serializer.Serialize(sw, this, namespaces);
                 resultXml = sw.ToString();
             }
 

@@ -1,19 +1,20 @@
 namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 {
 	using System.IO;
-	using QuadaVia.SecondChance.Logging;
+	using QuadaVia.SecondChance.BrandingNS;
+
 	using Logging.Api;
 
 	/// <summary>
-	/// Stores the license key as plain text. A null or empty path falls back to "license.txt" from
+	/// Stores the proxy address as plain text. A null or empty path falls back to "proxy.txt" from
 	/// ProductPaths, and that path is then cached.
 	/// </summary>
-	public class LicenseKeyStore
+	public class ProxyServerStore
 	{
 		private static readonly ILogger Logger = LoggerFactory.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 		private string filePath;
 
-		public LicenseKeyStore(string filePath = null)
+		public ProxyServerStore(string filePath = null)
 		{
 			this.filePath = filePath;
 		}
@@ -22,17 +23,17 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 		{
 			if (string.IsNullOrEmpty(filePath))
 			{
-				filePath = new QuadaVia.SecondChance.BrandingNS.ProductPaths().GetFilePath("license.txt");
+				filePath = new QuadaVia.SecondChance.BrandingNS.ProductPaths().GetFilePath(ProductFileName.ProxyTxt);
 			}
 
 			return filePath;
 		}
 
-		public void Write(string licenseKey)
+		public void Write(string proxyServer)
 		{
-			File.WriteAllText(GetFilePath(), licenseKey);
-			// Only the fact of writing is logged, never the key.
-			Logger.Debug("<< license key written");
+			File.WriteAllText(GetFilePath(), proxyServer);
+			// Unlike the license store, this logs the value itself at debug level.
+			Logger.Debug($"<< '{proxyServer}'");
 		}
 
 		public string Read()
@@ -40,7 +41,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 			var filePath = GetFilePath();
 			if (!File.Exists(filePath))
 			{
-				// A missing file reads as an empty string rather than throwing.
+				// A missing file reads as an empty string, meaning no proxy is set.
 				return string.Empty;
 			}
 			else

@@ -23,7 +23,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 		/// Set by Save so the watcher event from this process's own write is skipped once instead
 		/// of causing a reload.
 		/// </summary>
-		private bool _twasMe;
+		private bool _changedByOwnSave;
 		private FileSystemWatcher fileSystemWatcher = new FileSystemWatcher();
 		private string _configFilePath = string.Empty;
 		private readonly object _syncRoot = new object();
@@ -48,7 +48,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 			isInitialized = false;
 
 			var appDataPath = DataDirAndEveryoneFullAccess.GetAppDataPath();
-			_configFilePath = Path.Combine(appDataPath, "kb4ucconfig.xml");
+			_configFilePath = Path.Combine(appDataPath, BrandingNS.ProductFileName.Kb4ucconfigXml);
 			try
 			{
 				using (new ProcessLock(5000, "UCConfigMutex", true))
@@ -165,7 +165,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 					fileSystemWatcher.NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.CreationTime;
 					// A Save above ran before this watcher existed, so no event of its own will
 					// clear the flag.
-					_twasMe = false;
+					_changedByOwnSave = false;
 					fileSystemWatcher.EnableRaisingEvents = true;
 				}
 
@@ -184,12 +184,12 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 		{
 			if (isInitialized)
 			{
-				_twasMe = true;
+				_changedByOwnSave = true;
 
-				var xnsBlnk = new XmlSerializerNamespaces();
+				var blankNamespaces = new XmlSerializerNamespaces();
 				// The empty prefix and namespace stop XmlSerializer from emitting its default xsi
 				// and xsd declarations.
-				xnsBlnk.Add(string.Empty, string.Empty);
+				blankNamespaces.Add(string.Empty, string.Empty);
 				try
 				{
 					using (new ProcessLock(5000, "UCConfigMutex", true))
@@ -203,17 +203,17 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 									try
 									{
 										var serializer = new XmlSerializer(typeof(KB4UCConfig));
-										serializer.Serialize(writer, Config, xnsBlnk);
-										var str = new EncryptionForConfigurationFile().EncryptString(writer.ToString());
-										// ASCII gives one byte per char, so str.Length equals the
+										serializer.Serialize(writer, Config, blankNamespaces);
+										var encryptedConfig = new EncryptionForConfigurationFile().EncryptString(writer.ToString());
+										// ASCII gives one byte per char, so encryptedConfig.Length equals the
 										// byte count.
-										stream.Write(System.Text.Encoding.ASCII.GetBytes(str), 0, str.Length);
+										stream.Write(System.Text.Encoding.ASCII.GetBytes(encryptedConfig), 0, encryptedConfig.Length);
 									}
 									catch (Exception e)
 									{
 										// The current file stays in place rather than an empty one.
 										Logger.Error("Error writing out config file", e);
-										_twasMe = false;
+										_changedByOwnSave = false;
 										return;
 									}
 								}
@@ -221,9 +221,9 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 
 							try
 							{
-								var fcurity2 = File.GetAccessControl(_configFilePath + ".new.xml");
+								var fileSecurity = File.GetAccessControl(_configFilePath + ".new.xml");
 								var everyone = new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.WorldSid, null);
-								fcurity2.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(
+								fileSecurity.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(
 									everyone, System.Security.AccessControl.FileSystemRights.FullControl,
 									System.Security.AccessControl.AccessControlType.Allow));
 							}
@@ -256,14 +256,14 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 			Logger.Debug($">> change type {e.ChangeType}");
 			// Only changes made elsewhere reload the file and notify subscribers. The first event
 			// after our own Save clears the flag.
-			if (!_twasMe)
+			if (!_changedByOwnSave)
 			{
 				Initialize();
 				OnKB4UCConfigUpdatedEvent?.Invoke(this, new KB4UCConfigUpdatedEventArgs(Config));
 			}
 			else
 			{
-				_twasMe = false;
+				_changedByOwnSave = false;
 			}
 		}
 		private bool disposedValue;

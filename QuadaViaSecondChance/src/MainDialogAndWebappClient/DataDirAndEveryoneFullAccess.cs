@@ -17,8 +17,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient {
 			string dataDir;
 
 			if(string.IsNullOrEmpty(InstallDir_ForTests)) { 
-				var pp = new ProductPaths();
-				dataDir = pp.GetDirectoryPath(ProductPathSymbolicName.DATADIR);
+				dataDir = new ProductPaths().GetDirectoryPath(ProductPathSymbolicName.DATADIR);
 				if(!System.IO.Directory.Exists(dataDir)) {
 					System.IO.Directory.CreateDirectory(dataDir);
 					// Now we are dealing with the possiblity of the Common Application Data dir path

@@ -195,11 +195,11 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
                     return;
                 }
 
-                var tempGenericPromptData = new GenericPromptData();
-                tempGenericPromptData.UnwrappedURL = string.Empty;
-                tempGenericPromptData.PromptType = PromptTypeEnum.None;
-                tempGenericPromptData.TabId = genericPromptData.TabId;
-                tempGenericPromptData.ParentTabID = genericPromptData.ParentTabID;
+                var promptDataToShow = new GenericPromptData();
+                promptDataToShow.UnwrappedURL = string.Empty;
+                promptDataToShow.PromptType = PromptTypeEnum.None;
+                promptDataToShow.TabId = genericPromptData.TabId;
+                promptDataToShow.ParentTabID = genericPromptData.ParentTabID;
 
                 // Handle unwinding
                 var urlUpper = url.ToLower();
@@ -208,19 +208,19 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
                 {
                     if (!urlUpper.StartsWith("https://www.google.com/url?"))
                     {
-                        tempGenericPromptData.UnwrappedURL = dispositionReply.Url;
-                        tempGenericPromptData.PromptType = PromptTypeEnum.Unwrapped;
+                        promptDataToShow.UnwrappedURL = dispositionReply.Url;
+                        promptDataToShow.PromptType = PromptTypeEnum.Unwrapped;
                     }
                     else
                     {
-                        tempGenericPromptData.UnwrappedURL = dispositionReply.Url;
+                        promptDataToShow.UnwrappedURL = dispositionReply.Url;
                     }
 
                     // might still be a bad google url doesn't inc to bad address
                     if (!(urlUpper.Contains(urlLower)))
                     {
-                        tempGenericPromptData.UnwrappedURL = dispositionReply.Url;
-                        tempGenericPromptData.PromptType = PromptTypeEnum.Unwrapped;
+                        promptDataToShow.UnwrappedURL = dispositionReply.Url;
+                        promptDataToShow.PromptType = PromptTypeEnum.Unwrapped;
                     }
                 }
 
@@ -240,8 +240,8 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
                 {
                     try
                     {
-                        tempGenericPromptData.UnwrappedURL = dispositionReply.Url;
-                        tempGenericPromptData.PromptType = PromptTypeEnum.Unicode;
+                        promptDataToShow.UnwrappedURL = dispositionReply.Url;
+                        promptDataToShow.PromptType = PromptTypeEnum.Unicode;
                     }
                     catch
                     {
@@ -255,8 +255,8 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
                     asciiPunyCode = punyCodeConverter.GetAscii(dispositionReply.Url);
                     if (asciiPunyCode != dispositionReply.Url && asciiPunyCode.Length > 0)
                     {
-                        tempGenericPromptData.UnwrappedURL = asciiPunyCode;
-                        tempGenericPromptData.PromptType = PromptTypeEnum.Reverse;
+                        promptDataToShow.UnwrappedURL = asciiPunyCode;
+                        promptDataToShow.PromptType = PromptTypeEnum.Reverse;
                     }
                 }
                 catch
@@ -266,11 +266,11 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
                 Logger.Debug("Timing: Punycode done.");
 
                 // Setup to the prompt
-                tempGenericPromptData.OriginalURL = url;
-                tempGenericPromptData.ProcessId = genericPromptData.SuspensionInfo.ProcesID;
-                tempGenericPromptData.ParentProcessId = genericPromptData.SuspensionInfo.ParentProcID;
-                tempGenericPromptData.SuspensionInfo = genericPromptData.SuspensionInfo;
-                tempGenericPromptData.DispositionReply = dispositionReply;
+                promptDataToShow.OriginalURL = url;
+                promptDataToShow.ProcessId = genericPromptData.SuspensionInfo.ProcesID;
+                promptDataToShow.ParentProcessId = genericPromptData.SuspensionInfo.ParentProcID;
+                promptDataToShow.SuspensionInfo = genericPromptData.SuspensionInfo;
+                promptDataToShow.DispositionReply = dispositionReply;
 
                 // Raise the prompt
                 if (KB4UCConfigCache.Instance.Config.ShowPromptOptionEnum == ShowPromptOptionsEnum.OBSERVE_ONLY)
@@ -315,7 +315,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
                 if (Context != null)
                 {
                     Logger.Debug("Timing: moving prompt to UI thread.");
-                    Context.Post(ShowPromptInUIThread, tempGenericPromptData);
+                    Context.Post(ShowPromptInUIThread, promptDataToShow);
                     Logger.Debug("Timing: prompt moved.");
                 }
                 else
@@ -405,12 +405,12 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
         {
             if (sender.GetType() == typeof(MainDialog))
             {
-                var tempMainDialog = (MainDialog)sender;
-                var promptDataOld = tempMainDialog.GenericPromptData;
+                var mainDialog = (MainDialog)sender;
+                var promptDataOld = mainDialog.GenericPromptData;
                 Logger.Debug(string.Format("OriginalURL '{0}' UnwrappedURL '{1}'. Dialog result '{2}'.",
-                    promptDataOld.OriginalURL, promptDataOld.UnwrappedURL, tempMainDialog.DialogResult));
+                    promptDataOld.OriginalURL, promptDataOld.UnwrappedURL, mainDialog.DialogResult));
 
-                if (tempMainDialog.DialogResult == DialogResult.OK)
+                if (mainDialog.DialogResult == DialogResult.OK)
                 {
                     // Post as Continued
                     var actionRequest = new PostActionRequest();
@@ -427,8 +427,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
                     actionRequest.ActionTaken = PostActionRequest.Types.ActionTaken.Continued;
                     actionRequest.InternalHost = false;
                     actionRequest.ObserverMode = KB4UCConfigCache.Instance.Config.ShowPromptOptionEnum == ShowPromptOptionsEnum.OBSERVE_ONLY;
-                    var tempPrompter = new Prompter();
-                    tempPrompter.DoPostActionRequest(actionRequest);
+                    new Prompter().DoPostActionRequest(actionRequest);
                 }
                 else
                 {
@@ -448,10 +447,9 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
                     actionRequest.ActionTaken = PostActionRequest.Types.ActionTaken.Aborted;
                     actionRequest.InternalHost = false;
                     actionRequest.ObserverMode = KB4UCConfigCache.Instance.Config.ShowPromptOptionEnum == ShowPromptOptionsEnum.OBSERVE_ONLY;
-                    var tempPrompter = new Prompter();
-                    tempPrompter.DoPostActionRequest(actionRequest);
+                    new Prompter().DoPostActionRequest(actionRequest);
                 }
-                MainDialogHasFinished(tempMainDialog.DialogResult == DialogResult.OK);
+                MainDialogHasFinished(mainDialog.DialogResult == DialogResult.OK);
             }
          }
 
@@ -463,12 +461,12 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 
         private void ShowPromptInUIThread(object obj)
         {
-            var tempGenericPromptData = (GenericPromptData)obj;
-            MainDialog tempMainDialog = new MainDialog() { GenericPromptData = tempGenericPromptData };
+            var promptDataToShow = (GenericPromptData)obj;
+            MainDialog mainDialog = new MainDialog() { GenericPromptData = promptDataToShow };
             Logger.Debug("Showing main dialog.");
-            tempMainDialog.Show();
-            tempMainDialog.VisibleChanged += MainDialog_VisibleChanged;
-            Logger.Information("Showed main dialog for " + tempGenericPromptData.OriginalURL + ".");
+            mainDialog.Show();
+            mainDialog.VisibleChanged += MainDialog_VisibleChanged;
+            Logger.Information("Showed main dialog for " + promptDataToShow.OriginalURL + ".");
         }
 
         private DispositionReply GetDispositionSettings(DispositionReply dr)

@@ -30,10 +30,10 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
         public CheckReply Check()
         {
             CheckReply reply = null;
-            var instanceOfApiAccess = new ApiAccess();
+            var apiAccess = new ApiAccess();
 
             // Errors are logged and give a null result rather than throwing.
-            var webResult = instanceOfApiAccess.ApiCall(ApiAccess.ApiType.Check);
+            var webResult = apiAccess.ApiCall(ApiAccess.ApiType.Check);
             if (webResult.IsError)
             {
                 Logger.Error("Check failed... Error = " + webResult.Message + ".");

@@ -1,20 +1,19 @@
 namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 {
 	using System.IO;
-	using QuadaVia.SecondChance.BrandingNS;
-
+	using QuadaVia.SecondChance.Logging;
 	using Logging.Api;
 
 	/// <summary>
-	/// Stores the proxy address as plain text. A null or empty path falls back to "proxy.txt" from
+	/// Stores the license key as plain text. A null or empty path falls back to "license.txt" from
 	/// ProductPaths, and that path is then cached.
 	/// </summary>
-	public class ProxyServerStore
+	public class LicenseKeyStore
 	{
 		private static readonly ILogger Logger = LoggerFactory.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 		private string filePath;
 
-		public ProxyServerStore(string filePath = null)
+		public LicenseKeyStore(string filePath = null)
 		{
 			this.filePath = filePath;
 		}
@@ -23,17 +22,17 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 		{
 			if (string.IsNullOrEmpty(filePath))
 			{
-				filePath = new QuadaVia.SecondChance.BrandingNS.ProductPaths().GetFilePath("proxy.txt");
+				filePath = new QuadaVia.SecondChance.BrandingNS.ProductPaths().GetFilePath(QuadaVia.SecondChance.BrandingNS.ProductFileName.LicenseTxt);
 			}
 
 			return filePath;
 		}
 
-		public void Write(string proxyServer)
+		public void Write(string licenseKey)
 		{
-			File.WriteAllText(GetFilePath(), proxyServer);
-			// Unlike the license store, this logs the value itself at debug level.
-			Logger.Debug($"<< '{proxyServer}'");
+			File.WriteAllText(GetFilePath(), licenseKey);
+			// Only the fact of writing is logged, never the key.
+			Logger.Debug("<< license key written");
 		}
 
 		public string Read()
@@ -41,7 +40,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 			var filePath = GetFilePath();
 			if (!File.Exists(filePath))
 			{
-				// A missing file reads as an empty string, meaning no proxy is set.
+				// A missing file reads as an empty string rather than throwing.
 				return string.Empty;
 			}
 			else

@@ -65,12 +65,11 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient {
 			try {
 				outlookkey = Registry.ClassesRoot.OpenSubKey("Outlook.Application\\CurVer", false);
 				if(outlookkey != null) {
-					string txt = outlookkey.GetValue(string.Empty, @"Outlook.Application.9").ToString();
+					string progId = outlookkey.GetValue(string.Empty, @"Outlook.Application.9").ToString();
 					outlookkey.Close();
-					int stringstart = txt.LastIndexOf(".");
-					if(stringstart >= 0) {
-						txt = txt.Remove(0, stringstart + 1);
-						return Convert.ToString(txt);
+					int indexOfLastDot = progId.LastIndexOf(".");
+					if(indexOfLastDot >= 0) {
+						return progId.Remove(0, indexOfLastDot + 1);
 					}
 				}
 			} catch {

@@ -94,10 +94,10 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient {
 				}
 
 				// this externally droppable network call waits for SocketErrorCode.HostNotFound and quits
-				IPHostEntry resp = Dns.GetHostEntry(domain);
-				foreach(IPAddress ipAddress1 in resp.AddressList) {
-					if(ipAddress1.AddressFamily == AddressFamily.InterNetwork) {
-						return IsIPAddressLocal(ipAddress1);
+				IPHostEntry hostEntry = Dns.GetHostEntry(domain);
+				foreach(IPAddress hostAddress in hostEntry.AddressList) {
+					if(hostAddress.AddressFamily == AddressFamily.InterNetwork) {
+						return IsIPAddressLocal(hostAddress);
 					}
 				}
 
