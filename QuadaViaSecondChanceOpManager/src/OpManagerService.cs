@@ -10,7 +10,7 @@ using System.Threading;
 using System.Threading.Tasks;
 
 namespace QuadaVia.SecondChance.OpManager {
-    public class Service1 : ServiceBase {
+    public class OpManagerService : ServiceBase {
 
         static readonly ILogger Logger = LoggerFactory.GetLogger( MethodBase.GetCurrentMethod().DeclaringType );
 
@@ -21,7 +21,7 @@ namespace QuadaVia.SecondChance.OpManager {
         bool serviceStopSucceeded = false;
         IContainer components;
 
-        public Service1() {
+        public OpManagerService() {
             InitializeComponent();
         }
 
@@ -34,7 +34,7 @@ namespace QuadaVia.SecondChance.OpManager {
         /// </summary>
         public void OnStart() {
             Logger.Debug( ">>" );
-                ( new OperationalInitializer() ).InitializeOperational_ValidateLicenseKey();
+                new OperationalInitializer().InitializeOperational_ValidateLicenseKey();
                 StartPlugins();
             Logger.Debug( "<<" );
         }
@@ -119,7 +119,7 @@ namespace QuadaVia.SecondChance.OpManager {
 
                     if ( !serviceStopSucceeded ) {
                         Logger.Warning( "Service not stopped in due time. Forcing close." );
-                        ( new ProcessMemoryDumper() ).CreateMemoryDump( 0 );
+                        new ProcessMemoryDumper().CreateMemoryDump( 0 );
                         var currentProcess = Process.GetCurrentProcess();
                         currentProcess.Kill();
 

@@ -1,7 +1,6 @@
 using System;
 using System.Reflection;
 using System.Threading;
-using QuadaVia.SecondChance.Logging;
 using QuadaVia.SecondChance.Logging.Api;
 using QuadaVia.SecondChance.MainDialogAndWebappClient;
 using Shared;
@@ -9,10 +8,10 @@ using Shared;
 namespace QuadaVia.SecondChance.OpManager
 {
     /// <summary>
-    /// Runs the daily check-in call on its own thread; the loop ends only when the token passed in
-    /// is cancelled, never on its own.
+    /// Runs the updater on its own thread once a day after a three-minute delay, until the token is
+    /// cancelled.
     /// </summary>
-    public class ApiCallOfTypeCheckPluginThread
+    public class AutoupdatePluginThread
     {
 
         #region Member variables
@@ -23,14 +22,14 @@ namespace QuadaVia.SecondChance.OpManager
 
         #endregion
 
-        public ApiCallOfTypeCheckPluginThread(CancellationToken cancellationToken)
+        public AutoupdatePluginThread(CancellationToken cancellationToken)
         {
             this.cancellationToken = cancellationToken;
         }
 
         /// <summary>
-        /// The outer catch covers the logging and the parking loop, so no exception leaves this
-        /// method to the thread that started it.
+        /// Every exception is caught and logged here because the thread must not throw towards
+        /// other threads.
         /// </summary>
         public void ThreadFunc()
         {
@@ -40,18 +39,28 @@ namespace QuadaVia.SecondChance.OpManager
                 try
                 {
                     // Putting product WebApp into "non usable" status during the fake phishing campaign creation is not ok.
-                    // Each API call consumes some of the resources of the machine!
-                    // Each time making an API call when user reboots the workstation is not ok.
-                    // So use long intervals between API calls, and also make the first API call only after some time!
+                    // Updating the product while loading the webapp (Firefox makes a lot to do) is not ok.
+                    // So use long intervals between running the updater, and also run the updater first only after some time!
                     // _CANCELLABLE_SLEEP_ is important!
-                    new CancellableSleep(cancellationToken).Sleep(TimeSpan.FromMinutes(12), 100);
+                    new CancellableSleep(cancellationToken).Sleep(TimeSpan.FromMinutes(3), 100);
                     // _WHILE_NOT_CANCELLATION_REQUESTED_ is important!
                     while (!cancellationToken.IsCancellationRequested)
                     {
-                        // A throw here is logged and the next check-in still comes a day later.
+                        // The setting is read again on every pass, so a change to AutoUpdate takes
+                        // effect at the next daily run without a restart. A throw here is logged and
+                        // the next run still comes a day later.
                         try
                         {
-                            new ApiCallOfTypeCheckOperational().DoApiCallOfTypeCheck();
+                            if (KB4UCConfigCache.Instance.Config.AutoUpdate == false)
+                            {
+                              Logger.Information("Automatic update is disabled. Not running updater.");
+                            }
+                            else
+                            {
+                             // This only starts the updater through cmd.exe; the loop then sleeps for
+                             // a day without waiting for the updater to finish.
+                             new UpdaterExeProcessLauncher().RunUpdaterProcess();
+                            }
                         }
                         catch (Exception e)
                         {
@@ -67,9 +76,8 @@ namespace QuadaVia.SecondChance.OpManager
                     // [DoesNotNeedToTerminate]
                     Logger.Error("[AcknowledgedException]. This thread should not terminate until it is signaled to do so.", e);
                 }
-                // Once the loop has failed, this parks the thread until cancellation so it still
-                // ends at shutdown rather than early; polling every 250 ms keeps stop latency
-                // under a second.
+                // After a failure outside the daily run the thread neither retries nor exits; it
+                // waits here, checking every 250 ms, until cancellation is requested.
                 while (!cancellationToken.IsCancellationRequested)
                 {
                     System.Threading.Thread.Sleep(250);
@@ -82,24 +90,24 @@ namespace QuadaVia.SecondChance.OpManager
             }
             Logger.Debug("<<");
         }
+
     }
 
-    class ApiCallOfTypeCheckPluginThreadStarter : ThreadStarter
+    class AutoupdatePluginThreadStarter : ThreadStarter
     {
-        public ApiCallOfTypeCheckPluginThreadStarter(CancellationToken cancellationToken)
-            : base(ThreadFunc, cancellationToken, nameof(ApiCallOfTypeCheckPluginThreadStarter))
+
+        public AutoupdatePluginThreadStarter(CancellationToken cancellationToken)
+            : base(ThreadFunc, cancellationToken, nameof(AutoupdatePluginThreadStarter))
         {
         }
 
         /// <summary>
-        /// The argument is expected to be a CancellationTokenAndObject; any other type makes the
-        /// cast yield null and the token access throws.
+        /// Expects a CancellationTokenAndObject; any other argument makes the cast yield null and
+        /// the token access throws.
         /// </summary>
         static void ThreadFunc(object cancellationTokenAndObject_AsObject)
         {
-            ApiCallOfTypeCheckPluginThread threadFuncInvoker = new ApiCallOfTypeCheckPluginThread
-                ((cancellationTokenAndObject_AsObject as CancellationTokenAndObject).CancellationToken);
-            threadFuncInvoker.ThreadFunc();
+            new AutoupdatePluginThread((cancellationTokenAndObject_AsObject as CancellationTokenAndObject).CancellationToken).ThreadFunc();
         }
     }
 }

@@ -56,18 +56,17 @@ namespace QuadaVia.SecondChance.OpManager
             // already be redirected.
             AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(AssemblyBindingRedirect.CurrentDomain_AssemblyResolve);
 
-            Service1 service1;
-            service1 = new Service1();
+            OpManagerService opManagerService = new OpManagerService();
 
             ServiceBase[] ServicesToRun = new ServiceBase[]
             {
-                service1
+                opManagerService
             };
             // Interactive mode calls OnStart directly, never runs OnStop, and blocks forever, so
             // the process ends only when it is killed, e.g. with Ctrl+C.
             if (Environment.CommandLine.Contains("--Interactive"))
             {
-                service1.OnStart();
+                opManagerService.OnStart();
                 Console.WriteLine("Press 'Ctrl + c' to continue...");
                 Thread.Sleep(Timeout.Infinite);
             }

@@ -91,9 +91,7 @@ namespace QuadaVia.SecondChance.OpManager
         /// </summary>
         static void ThreadFunc(object cancellationTokenAndObject_AsObject)
         {
-            Troubleshooter_DisableVerboseLog_PluginThread threadFuncInvoker = new Troubleshooter_DisableVerboseLog_PluginThread
-                ((cancellationTokenAndObject_AsObject as CancellationTokenAndObject).CancellationToken);
-            threadFuncInvoker.ThreadFunc();
+            new Troubleshooter_DisableVerboseLog_PluginThread((cancellationTokenAndObject_AsObject as CancellationTokenAndObject).CancellationToken).ThreadFunc();
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Threading;
+using QuadaVia.SecondChance.Logging;
 using QuadaVia.SecondChance.Logging.Api;
 using QuadaVia.SecondChance.MainDialogAndWebappClient;
 using Shared;
@@ -8,10 +9,10 @@ using Shared;
 namespace QuadaVia.SecondChance.OpManager
 {
     /// <summary>
-    /// Runs the updater on its own thread once a day after a three-minute delay, until the token is
-    /// cancelled.
+    /// Runs the daily check-in call on its own thread; the loop ends only when the token passed in
+    /// is cancelled, never on its own.
     /// </summary>
-    public class AutoupdatePluginThread
+    public class ApiCallOfTypeCheckPluginThread
     {
 
         #region Member variables
@@ -22,14 +23,14 @@ namespace QuadaVia.SecondChance.OpManager
 
         #endregion
 
-        public AutoupdatePluginThread(CancellationToken cancellationToken)
+        public ApiCallOfTypeCheckPluginThread(CancellationToken cancellationToken)
         {
             this.cancellationToken = cancellationToken;
         }
 
         /// <summary>
-        /// Every exception is caught and logged here because the thread must not throw towards
-        /// other threads.
+        /// The outer catch covers the logging and the parking loop, so no exception leaves this
+        /// method to the thread that started it.
         /// </summary>
         public void ThreadFunc()
         {
@@ -39,28 +40,18 @@ namespace QuadaVia.SecondChance.OpManager
                 try
                 {
                     // Putting product WebApp into "non usable" status during the fake phishing campaign creation is not ok.
-                    // Updating the product while loading the webapp (Firefox makes a lot to do) is not ok.
-                    // So use long intervals between running the updater, and also run the updater first only after some time!
+                    // Each API call consumes some of the resources of the machine!
+                    // Each time making an API call when user reboots the workstation is not ok.
+                    // So use long intervals between API calls, and also make the first API call only after some time!
                     // _CANCELLABLE_SLEEP_ is important!
-                    new CancellableSleep(cancellationToken).Sleep(TimeSpan.FromMinutes(3), 100);
+                    new CancellableSleep(cancellationToken).Sleep(TimeSpan.FromMinutes(12), 100);
                     // _WHILE_NOT_CANCELLATION_REQUESTED_ is important!
                     while (!cancellationToken.IsCancellationRequested)
                     {
-                        // The setting is read again on every pass, so a change to AutoUpdate takes
-                        // effect at the next daily run without a restart. A throw here is logged and
-                        // the next run still comes a day later.
+                        // A throw here is logged and the next check-in still comes a day later.
                         try
                         {
-                            if (KB4UCConfigCache.Instance.Config.AutoUpdate == false)
-                            {
-                              Logger.Information("Automatic update is disabled. Not running updater.");
-                            }
-                            else
-                            {
-                             // This only starts the updater through cmd.exe; the loop then sleeps for
-                             // a day without waiting for the updater to finish.
-                             new UpdaterExeProcessLauncher().RunUpdaterProcess();
-                            }
+                            new ApiCallOfTypeCheckOperational().DoApiCallOfTypeCheck();
                         }
                         catch (Exception e)
                         {
@@ -76,8 +67,9 @@ namespace QuadaVia.SecondChance.OpManager
                     // [DoesNotNeedToTerminate]
                     Logger.Error("[AcknowledgedException]. This thread should not terminate until it is signaled to do so.", e);
                 }
-                // After a failure outside the daily run the thread neither retries nor exits; it
-                // waits here, checking every 250 ms, until cancellation is requested.
+                // Once the loop has failed, this parks the thread until cancellation so it still
+                // ends at shutdown rather than early; polling every 250 ms keeps stop latency
+                // under a second.
                 while (!cancellationToken.IsCancellationRequested)
                 {
                     System.Threading.Thread.Sleep(250);
@@ -90,26 +82,22 @@ namespace QuadaVia.SecondChance.OpManager
             }
             Logger.Debug("<<");
         }
-
     }
 
-    class AutoupdatePluginThreadStarter : ThreadStarter
+    class ApiCallOfTypeCheckPluginThreadStarter : ThreadStarter
     {
-
-        public AutoupdatePluginThreadStarter(CancellationToken cancellationToken)
-            : base(ThreadFunc, cancellationToken, nameof(AutoupdatePluginThreadStarter))
+        public ApiCallOfTypeCheckPluginThreadStarter(CancellationToken cancellationToken)
+            : base(ThreadFunc, cancellationToken, nameof(ApiCallOfTypeCheckPluginThreadStarter))
         {
         }
 
         /// <summary>
-        /// Expects a CancellationTokenAndObject; any other argument makes the cast yield null and
-        /// the token access throws.
+        /// The argument is expected to be a CancellationTokenAndObject; any other type makes the
+        /// cast yield null and the token access throws.
         /// </summary>
         static void ThreadFunc(object cancellationTokenAndObject_AsObject)
         {
-            AutoupdatePluginThread threadFuncInvoker = new AutoupdatePluginThread
-                ((cancellationTokenAndObject_AsObject as CancellationTokenAndObject).CancellationToken);
-            threadFuncInvoker.ThreadFunc();
+            new ApiCallOfTypeCheckPluginThread((cancellationTokenAndObject_AsObject as CancellationTokenAndObject).CancellationToken).ThreadFunc();
         }
     }
 }
