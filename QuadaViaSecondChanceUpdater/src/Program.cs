@@ -9,7 +9,7 @@ namespace QuadaVia.SecondChance.Updater
 {
     internal class Program
     {
-        private static readonly QuadaVia.SecondChance.Logging.Api.ILogger Logger = LoggerFactory.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly ILogger Logger = LoggerFactory.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         // Methods
         private static int Main()

@@ -3,6 +3,7 @@ using System.IO;
 using System.Diagnostics;
 using System.Reflection;
 using System.Text;
+using QuadaVia.SecondChance.BrandingNS;
 using QuadaVia.SecondChance.Common;
 using QuadaVia.SecondChance.Logging;
 using QuadaVia.SecondChance.Logging.Api;
@@ -11,7 +12,7 @@ namespace QuadaVia.SecondChance.Updater
 {
     internal class ProductUpgradeProcessLauncher
     {
-        private static readonly QuadaVia.SecondChance.Logging.Api.ILogger Logger = LoggerFactory.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly ILogger Logger = LoggerFactory.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         public void LaunchProductUpgradeProcess(string licenseKey, string proxyServerOrUnderscore)
         {
@@ -34,7 +35,7 @@ namespace QuadaVia.SecondChance.Updater
                 }
             }
 
-            string commandLine = "/c \"\"" + pathOfFileWeDownloaded + "\" /q /ComponentArgs \"QuadaVia Second Chance\":\"PRODUCT_UPGRADE=\"\"1\"\" LICENSEKEY=\"\"" + RemoveCommandLineMetaCharacters(licenseKey) + "\"\" PROXYSERVER=\"\"" + RemoveCommandLineMetaCharacters(proxyServerOrUnderscore) + "\"\"\"\"";
+            string commandLine = "/c \"\"" + pathOfFileWeDownloaded + "\" /q /ComponentArgs \"" + Branding.ProductName_Normal + "\":\"PRODUCT_UPGRADE=\"\"1\"\" LICENSEKEY=\"\"" + RemoveCommandLineMetaCharacters(licenseKey) + "\"\" PROXYSERVER=\"\"" + RemoveCommandLineMetaCharacters(proxyServerOrUnderscore) + "\"\"\"\"";
             bool proceed = new Process()
             {
                 StartInfo =

@@ -1,4 +1,5 @@
 using System.IO;
+using QuadaVia.SecondChance.BrandingNS;
 
 namespace QuadaVia.SecondChance.Updater
 {
@@ -6,7 +7,7 @@ namespace QuadaVia.SecondChance.Updater
     {
         public string GetInstallerKitInTempDir_FilePath()
         {
-            return Path.Combine(Path.GetTempPath(), "SecondChanceSetup.exe");
+            return Path.Combine(Path.GetTempPath(), Branding.InstallerExeShortFileName);
         }
     }
 }

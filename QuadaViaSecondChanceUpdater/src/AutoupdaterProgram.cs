@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using QuadaVia.SecondChance.Common.TextFile;
 using QuadaVia.SecondChance.Logging;
 using QuadaVia.SecondChance.Logging.Api;
@@ -13,7 +12,7 @@ namespace QuadaVia.SecondChance.Updater
     internal class AutoupdaterProgram
     {
         // Fields
-        private static readonly QuadaVia.SecondChance.Logging.Api.ILogger Logger = LoggerFactory.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly ILogger Logger = LoggerFactory.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         private readonly bool dryRun;
 
@@ -66,9 +65,8 @@ namespace QuadaVia.SecondChance.Updater
                         }
 
                         var versionOfInstalledProduct = new VersionOfProduct().GetVersionOfProduct();
-                        var mmmvOfInstalledProduct = new StringBuilder();
-                        mmmvOfInstalledProduct.Append($"{versionOfInstalledProduct.Major}.{versionOfInstalledProduct.Minor}.{versionOfInstalledProduct.Build}");
-                        if (result.available_packages[0].semver != mmmvOfInstalledProduct.ToString())
+                        var majorMinorBuildOfInstalledProduct = $"{versionOfInstalledProduct.Major}.{versionOfInstalledProduct.Minor}.{versionOfInstalledProduct.Build}";
+                        if (result.available_packages[0].semver != majorMinorBuildOfInstalledProduct)
                         {
                             var versionOfUpdate = new Version(result.available_packages[0].semver);
                             Logger.Information($"versionOfInstalledProduct '{versionOfInstalledProduct}' versionOfUpdate '{versionOfUpdate}'.");
@@ -83,9 +81,9 @@ namespace QuadaVia.SecondChance.Updater
                             else
                             {
                                 // Download
-                                var wsClient = new WebDownloader();
+                                var webDownloader = new WebDownloader();
 
-                                if (wsClient.DownloadFileTo(result.available_packages[0].url, new InstallerKitInTempDirComputer().GetInstallerKitInTempDir_FilePath()))
+                                if (webDownloader.DownloadFileTo(result.available_packages[0].url, new InstallerKitInTempDirComputer().GetInstallerKitInTempDir_FilePath()))
                                 {
                                     Logger.Information($"Downloaded upgrade from '{versionOfInstalledProduct}' to '{versionOfUpdate}'.");
                                     wasDownloaded = true;
