@@ -12,7 +12,7 @@ namespace QuadaVia.SecondChance.UserDialog
 
     [DllImport("Shell32.dll", CharSet = CharSet.Unicode)]
     private static extern int ShellExecuteW(IntPtr window, string operation, string fileName,
-            string parameters, string direcotry, int showCmd);
+            string parameters, string directory, int showCmd);
 
     private readonly int showCmd;
     private readonly IntPtr window;

@@ -62,7 +62,7 @@ namespace QuadaVia.SecondChance.UserDialog
     {
       Logger.Debug(">>");
 
-      bool openWasSuccessful = false;
+      bool openFailed = false;
 
       // The open is repeated below only when Process.Start throws a Win32Exception and the verb
       // was "opennew"; then it retries with "open".
@@ -87,10 +87,10 @@ namespace QuadaVia.SecondChance.UserDialog
         Logger.Error("NativeErrorCode " + exception.NativeErrorCode + ".", exc: exception);
         // This flag is set only on failure, so the second attempt runs only after the first one
         // threw.
-        openWasSuccessful = true;
+        openFailed = true;
       }
 
-      if (openWasSuccessful && verb == "opennew")
+      if (openFailed && verb == "opennew")
       {
         using (var process = new Process())
         {

@@ -68,7 +68,7 @@ namespace QuadaVia.SecondChance.UserDialog
       var hookShellExecuteAndOtherCommandLineParameters = new HookShellExecuteAndOtherCommandLineParameters();
       var continueExecution = true;
       var args = Environment.GetCommandLineArgs();
-      var program_CommandLine = new CommandLineOfProgram(Environment.CommandLine);
+      var commandLineOfProgram = new CommandLineOfProgram(Environment.CommandLine);
       // Form: "run <type> <base64 data>". A bad number or bad base64 throws, and Main logs it.
       if (args.Length == 4 && args[1] == "run")
       {
@@ -76,15 +76,15 @@ namespace QuadaVia.SecondChance.UserDialog
         var hookFactory = new HookFactory(args[3]);
         hookShellExecuteAndOtherCommandLineParameters.HookShellExecute = hookFactory.Create(type);
       }
-      else if (!string.IsNullOrEmpty(program_CommandLine.GetInternetExplorer_Url()))
+      else if (!string.IsNullOrEmpty(commandLineOfProgram.GetInternetExplorer_Url()))
       {
-        hookShellExecuteAndOtherCommandLineParameters.Url = program_CommandLine.GetInternetExplorer_Url();
+        hookShellExecuteAndOtherCommandLineParameters.Url = commandLineOfProgram.GetInternetExplorer_Url();
       }
       else
       {
         var message = "This process was started with an incorrect command line '" + Environment.CommandLine + "'.";
         Logger.Error(message);
-        MessageBox.Show(message, caption: "QuadaVia Second Chance");
+        MessageBox.Show(message, caption: Branding.MessageBoxTitle);
         continueExecution = false;
       }
 
@@ -101,7 +101,7 @@ namespace QuadaVia.SecondChance.UserDialog
         {
           if (MessageBox.Show(
                     text: "Url: '" + hookShellExecuteAndOtherCommandLineParameters.Url + "'.",
-                    caption: "QuadaVia Second Chance",
+                    caption: Branding.MessageBoxTitle,
                     buttons: MessageBoxButtons.OKCancel) == DialogResult.OK)
           {
             result = (int)UserDialogExe_ExitStatus.Allow;
