@@ -42,11 +42,11 @@ namespace QuadaVia.SecondChance.InstallerHelper
 
             Logger.Debug ($"Proxy server from command line '{proxyServerFromCommandLine}'. Proxy server from <DataDir>.bak '{proxyServerFromBackupDataDir}'.");
 
-            string ProxyServer = null;
+            string proxyServer = null;
 
             if (! string.IsNullOrEmpty (proxyServerFromCommandLine))
             {
-                ProxyServer = proxyServerFromCommandLine;
+                proxyServer = proxyServerFromCommandLine;
             }
             else if (string.IsNullOrEmpty(proxyServerFromCommandLine) && commandLineOfProgram.Is_ProductUpgrade() && ! string.IsNullOrEmpty(proxyServerFromBackupDataDir))
             {
@@ -61,62 +61,62 @@ namespace QuadaVia.SecondChance.InstallerHelper
                  * Such special cases make the software more complex.
                  */
 
-                ProxyServer = proxyServerFromBackupDataDir;
+                proxyServer = proxyServerFromBackupDataDir;
             }
 
-            if (! string.IsNullOrEmpty(ProxyServer))
+            if (! string.IsNullOrEmpty(proxyServer))
             {
                 // Passing null as the storage file name writes to the store's own default location
                 // and not to the backup directory.
-                new ProxyServerStore (filePath: null).Write (ProxyServer);
+                new ProxyServerStore (filePath: null).Write (proxyServer);
             }
 
-            var LicenseKeyFromCommandLine = commandLineOfProgram.GetLicenseKey ();
-            var LicenseKeyFromBackupDataDir = new DataDirAndState().GetLicenseKeyFromDataBakDir ();
+            var licenseKeyFromCommandLine = commandLineOfProgram.GetLicenseKey ();
+            var licenseKeyFromBackupDataDir = new DataDirAndState().GetLicenseKeyFromDataBakDir ();
 
-            Logger.Debug ($"License key from command line given '{!string.IsNullOrEmpty (LicenseKeyFromCommandLine)}'. License key from <DataDir>.bak given '{!string.IsNullOrEmpty (LicenseKeyFromBackupDataDir)}'.");
+            Logger.Debug ($"License key from command line given '{!string.IsNullOrEmpty (licenseKeyFromCommandLine)}'. License key from <DataDir>.bak given '{!string.IsNullOrEmpty (licenseKeyFromBackupDataDir)}'.");
 
-            string LicenseKeyToUse = null;
+            string licenseKeyToUse = null;
 
             // A key on the command line always wins over the backed-up one. Otherwise the
             // backed-up key is offered as the default in the input box.
-            if (!string.IsNullOrEmpty (LicenseKeyFromCommandLine))
+            if (!string.IsNullOrEmpty (licenseKeyFromCommandLine))
             {
-                LicenseKeyToUse = LicenseKeyFromCommandLine;
+                licenseKeyToUse = licenseKeyFromCommandLine;
             }
             else
             {
-                LicenseKeyToUse = LicenseKeyFromBackupDataDir;
+                licenseKeyToUse = licenseKeyFromBackupDataDir;
                 if (! commandLineOfProgram.IsSilent ())
                 {
                     // InputBox returns an empty string when cancelled, and an empty key skips
                     // validation and leads to the error message below.
-                    LicenseKeyToUse = Microsoft.VisualBasic.Interaction.InputBox ("Please enter your license key:", Branding.MessageBoxTitle, LicenseKeyToUse);
+                    licenseKeyToUse = Microsoft.VisualBasic.Interaction.InputBox ("Please enter your license key:", Branding.MessageBoxTitle, licenseKeyToUse);
                     Logger.Debug ("User has given a license key.");
                 }
             }
 
-            var LicenseKeyValidated = false;
+            var licenseKeyValidated = false;
 
-            if (!string.IsNullOrEmpty (LicenseKeyToUse))
+            if (!string.IsNullOrEmpty (licenseKeyToUse))
             {
-                new OperationalInitializer ().InitializeOperational_ValidateLicenseKey (LicenseKeyToUse, out LicenseKeyValidated);
+                new OperationalInitializer ().InitializeOperational_ValidateLicenseKey (licenseKeyToUse, out licenseKeyValidated);
 
-                if (!LicenseKeyValidated && ! commandLineOfProgram.IsSilent())
+                if (!licenseKeyValidated && ! commandLineOfProgram.IsSilent())
                 {
                     // The user gets at most three attempts in total: the first validation plus 2
                     // retries. The retry boxes start empty.
                     var noRetriesExceptFirstTime = 2;
                     for (var retryCounter = 0; retryCounter < noRetriesExceptFirstTime; retryCounter++)
                     {
-                        LicenseKeyToUse = Microsoft.VisualBasic.Interaction.InputBox ($"Could not validate the license key '{LicenseKeyToUse}'. Please enter your license key:", Branding.MessageBoxTitle);
+                        licenseKeyToUse = Microsoft.VisualBasic.Interaction.InputBox ($"Could not validate the license key '{licenseKeyToUse}'. Please enter your license key:", Branding.MessageBoxTitle);
                         Logger.Debug ("User has given a license key.");
 
-                        if (!string.IsNullOrEmpty (LicenseKeyToUse))
+                        if (!string.IsNullOrEmpty (licenseKeyToUse))
                         {
-                            new OperationalInitializer ().InitializeOperational_ValidateLicenseKey (LicenseKeyToUse, out LicenseKeyValidated);
+                            new OperationalInitializer ().InitializeOperational_ValidateLicenseKey (licenseKeyToUse, out licenseKeyValidated);
 
-                            if (LicenseKeyValidated)
+                            if (licenseKeyValidated)
                             {
                                 break;
                             }
@@ -126,29 +126,29 @@ namespace QuadaVia.SecondChance.InstallerHelper
             }
 
             {
-                if (! LicenseKeyValidated)
+                if (! licenseKeyValidated)
                 {
                     /* This error message is also given when the license key is correct
                      * but the server has temporarily a problem.
                      */
-                    string ErrorMessage = $"Error! Could not validate the license key '{LicenseKeyToUse}'." + Environment.NewLine + Environment.NewLine
+                    string errorMessage = $"Error! Could not validate the license key '{licenseKeyToUse}'." + Environment.NewLine + Environment.NewLine
                         + "Possible reasons: The license key is not correct or could not connect to the QuadaVia server."
                         + Environment.NewLine + Environment.NewLine
                         + "Possible solution: Make sure you are connected to the internet. Run the installer again and provide a correct license key.";
 
                     if (! commandLineOfProgram.IsSilent())
                     {
-                        MessageBox.Show (ErrorMessage, Branding.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show (errorMessage, Branding.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     else
                     {
-                        new Shared.ConsoleQuoteMessageBoxQuote ().Show_DoNotWait(ErrorMessage);
+                        new Shared.ConsoleQuoteMessageBoxQuote ().Show_DoNotWait(errorMessage);
                     }
 
                     Logger.Error ("Showed message box: could not validate the license key.");
                 }
 
-                if (LicenseKeyValidated)
+                if (licenseKeyValidated)
                 {
                     // The backup is deleted only after a successful validation, so a failed
                     // attempt keeps the saved key and proxy for the next run.
@@ -156,37 +156,37 @@ namespace QuadaVia.SecondChance.InstallerHelper
                 }
             }
 
-            var KernelModuleFailed = false;
+            var kernelModuleFailed = false;
 
-            if (LicenseKeyValidated)
+            if (licenseKeyValidated)
             {
-                // From here on LicenseKeyValidated is reused as the "everything so far succeeded"
+                // From here on licenseKeyValidated is reused as the "everything so far succeeded"
                 // flag. Each later step runs only if all earlier ones passed.
-                LicenseKeyValidated = new WindowsKernelDriverInstaller().Install();
+                licenseKeyValidated = new WindowsKernelDriverInstaller().Install();
 
-                if (! LicenseKeyValidated)
+                if (! licenseKeyValidated)
                 {
                     Logger.Error ("Could not install the Windows kernel module.");
 
-                    KernelModuleFailed = true;
+                    kernelModuleFailed = true;
                 }
             }
 
-            if (LicenseKeyValidated)
+            if (licenseKeyValidated)
             {
-                LicenseKeyValidated = new WindowsKernelDriverInstaller().Start();
+                licenseKeyValidated = new WindowsKernelDriverInstaller().Start();
 
-                if (! LicenseKeyValidated)
+                if (! licenseKeyValidated)
                 {
                     Logger.Error ("Could not start the Windows kernel module.");
 
-                    KernelModuleFailed = true;
+                    kernelModuleFailed = true;
                 }
             }
 
             // A driver that failed to install or start is uninstalled again, so no half-installed
             // driver stays behind. Failures of this rollback are only logged.
-            if (KernelModuleFailed)
+            if (kernelModuleFailed)
             {
                 try
                 {
@@ -200,25 +200,25 @@ namespace QuadaVia.SecondChance.InstallerHelper
                 /* Realistically this error message will only happen during manual testing.
                  * Because a setup action does not exist on other systems.
                  */
-                string ErrorMessage = "Error! Could not install the kernel driver." + Environment.NewLine + Environment.NewLine
+                string errorMessage = "Error! Could not install the kernel driver." + Environment.NewLine + Environment.NewLine
                     + "Possible solution: Please restart your system. Then run the installer again.";
 
                 if (! commandLineOfProgram.IsSilent())
                 {
-                    MessageBox.Show (ErrorMessage, Branding.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show (errorMessage, Branding.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 else
                 {
-                    new Shared.ConsoleQuoteMessageBoxQuote ().Show_DoNotWait(ErrorMessage);
+                    new Shared.ConsoleQuoteMessageBoxQuote ().Show_DoNotWait(errorMessage);
                 }
 
-                Logger.Error ($"Showed message box '{ErrorMessage}'.");
+                Logger.Error ($"Showed message box '{errorMessage}'.");
             }
 
             // The result is decided right after the driver steps. Failures of the add-on, the
             // service or the OpManager start below are only logged and do not change the return
             // value.
-            if (LicenseKeyValidated)
+            if (licenseKeyValidated)
             {
                 /* Do this if the kernel module has been successfully installed.
                  * Otherwise we have to roll back the state
@@ -227,27 +227,27 @@ namespace QuadaVia.SecondChance.InstallerHelper
                 success = true;
             }
 
-            if (LicenseKeyValidated)
+            if (licenseKeyValidated)
             {
-                LicenseKeyValidated = new IEAddOnInstaller().Install();
+                licenseKeyValidated = new IEAddOnInstaller().Install();
 
-                if (! LicenseKeyValidated)
+                if (! licenseKeyValidated)
                 {
                     Logger.Error ("Could not install the Internet Explorer add-on.");
                 }
             }
 
-            if (LicenseKeyValidated)
+            if (licenseKeyValidated)
             {
-                LicenseKeyValidated = new WindowsService_ServiceController().Start();
+                licenseKeyValidated = new WindowsService_ServiceController().Start();
 
-                if (! LicenseKeyValidated)
+                if (! licenseKeyValidated)
                 {
                     Logger.Error ("Could not start the Windows service.");
                 }
             }
 
-            if (LicenseKeyValidated)
+            if (licenseKeyValidated)
             {
                 new OpManagerStarter().Start();
             }
