@@ -8,7 +8,7 @@ namespace QuadaVia.SecondChance.UserDialog
     {
       // The timestamp is taken in UTC when this record is built, not when the link was opened.
       var suspensionInfo = new SuspensionInfo();
-      suspensionInfo.ProcesID = urlOpenedEventArgs.ProcessId;
+      suspensionInfo.ProcessID = urlOpenedEventArgs.ProcessId;
       suspensionInfo.ProcessName = urlOpenedEventArgs.ProcessName;
       suspensionInfo.Url = urlOpenedEventArgs.Url;
       suspensionInfo.TimeStamp = new DateTimeToUlongAsYyyymmddEtc().Get(System.DateTime.UtcNow);

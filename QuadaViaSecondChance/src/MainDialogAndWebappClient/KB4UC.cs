@@ -19,7 +19,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
         public String ProcessName;
         public String ParentProcessName;
         public String Url;
-        public Int32 ProcesID;
+        public Int32 ProcessID;
         public Int32 ParentProcID;
         public Int32 ProcessType;
         public UInt64 TimeStamp;

@@ -267,7 +267,7 @@ namespace QuadaVia.SecondChance.MainDialogAndWebappClient
 
                 // Setup to the prompt
                 promptDataToShow.OriginalURL = url;
-                promptDataToShow.ProcessId = genericPromptData.SuspensionInfo.ProcesID;
+                promptDataToShow.ProcessId = genericPromptData.SuspensionInfo.ProcessID;
                 promptDataToShow.ParentProcessId = genericPromptData.SuspensionInfo.ParentProcID;
                 promptDataToShow.SuspensionInfo = genericPromptData.SuspensionInfo;
                 promptDataToShow.DispositionReply = dispositionReply;
